@@ -1,0 +1,181 @@
+using System;
+using System.Collections.Generic;
+using Infragistics.Win;
+using DevInfo.Lib.DI_LibProfiles.BAL;
+using System.Data;
+using DevInfo.Lib.DI_LibBAL.Utility;
+using DevInfo.Lib.DI_LibDAL.Queries;
+using Microsoft.VisualBasic;
+using Infragistics.Win.UltraWinGrid;
+
+namespace di_Profile_Admin.WhereClauseGrid
+{
+    /// <summary>
+    /// Base class for the filter-condition grid rows. Each element type supplies how Column1 to
+    /// Column3 are shown and how the Condition string is built from them.
+    /// </summary>
+    abstract class WhereClauseGridRowManager
+    {
+        internal static ValueList ElementValueList;
+
+        /// <summary>
+        /// Runs once per process. The element drop-down shows element text and stores the element
+        /// key.
+        /// </summary>
+        static WhereClauseGridRowManager()
+        {
+            ElementValueList = new ValueList();
+            ValueListItem item;
+            foreach (RulesElementInfo elementInfo in RulesHelper.WhereClauseElementsList)
+            {
+                item = new ValueListItem();
+                item.DisplayText = elementInfo.ElementTextValue;
+                item.DataValue = elementInfo.ElementKeyValue;
+                ElementValueList.ValueListItems.Add(item);
+            }
+        }
+
+        /// <summary>
+        /// Schema for the where-clause grid. Column names are referenced as strings by every
+        /// subclass, so a rename must be applied everywhere.
+        /// </summary>
+        internal static DataTable GetWhereClauseTable()
+        {
+            DataTable table = new DataTable();
+            table.Columns.Add("Element");
+            table.Columns.Add("Condition");
+            table.Columns.Add("Column1");
+            table.Columns.Add("Column2");
+            table.Columns.Add("Column3");
+            table.AcceptChanges();
+            return table;
+        }
+
+        internal abstract void FormatColumn1(UltraGridCell gridCell);
+
+        internal virtual void FormatColumn2(UltraGridCell gridCell)
+        {
+            DisableColumn(gridCell);
+        }
+
+        internal virtual void FormatColumn3(UltraGridCell gridCell)
+        {
+            DisableColumn(gridCell);
+        }
+
+        protected abstract void ProcessDataRowColumns(WhereClauseElementInfo elementInfo, DataRow row);
+        protected abstract string GetConditionValue(DataRow row);
+
+        /// <summary>
+        /// Order matters: Column1 gets the element text first, and ProcessDataRowColumns may then
+        /// overwrite it with the matched value.
+        /// </summary>
+        internal void ProcessDataRow(WhereClauseElementInfo elementInfo, DataRow row)
+        {
+            row["Column1"] = RulesHelper.WhereClauseElementsList.GetWhereClauseElementText((int)elementInfo.ElementType);
+            row["Condition"] = elementInfo.Condition;
+            ProcessDataRowColumns(elementInfo, row);
+        }
+
+        /// <summary>
+        /// Recomputes Condition for every row. A row with no element or no Column1 gets an empty
+        /// condition and is skipped.
+        /// </summary>
+        internal static void SetConditionColumn(DataTable table)
+        {
+            WhereClauseElementsType elementType = default(WhereClauseElementsType);
+            string elementValue = string.Empty;
+            string columnValue = string.Empty;
+            WhereClauseGridRowManager gridRowManager;
+            foreach (DataRow row in table.Rows)
+            {
+                elementValue = Convert.ToString(row["Element"]);
+
+                columnValue = Convert.ToString(row["Column1"]);
+                if (string.IsNullOrEmpty(elementValue) || string.IsNullOrEmpty(columnValue))
+                {
+                    row["Condition"] = string.Empty;
+                    continue;
+                }
+
+                //If value is an integer, then it is saved value. 
+                //This can be empty if element is not available either in sample or database
+                if (Information.IsNumeric(elementValue))
+                {
+                    // The numeric text is cast straight to the enum. An out-of-range number yields
+                    // an undefined value, which is passed on to the factory.
+                    elementType = (WhereClauseElementsType)Convert.ToInt32(elementValue);
+                }
+                else
+                {
+                    //This is used when text is saved
+                    elementType = RulesHelper.WhereClauseElementsList.GetWhereClauseElementType(elementValue);
+                }
+                // A new manager is created for every row. For area levels, that rebuilds the value
+                // list each time.
+                gridRowManager = WhereClauseGridRowManagerFactory.CreateInstance(elementType);
+                row["Condition"] = gridRowManager.GetConditionValue(row);
+            }
+        }
+
+        protected void SetDropDownStyle(UltraGridCell gridCell)
+        {
+            gridCell.Style = ColumnStyle.DropDownList;
+            gridCell.Activation = Activation.AllowEdit;            
+        }
+
+        protected void DisableColumn(UltraGridCell gridCell)
+        {
+            gridCell.Activation = Activation.Disabled;
+            gridCell.Style = ColumnStyle.Default;
+        }
+
+        protected ValueList CreateValueListFrmCollection(List<string> listCollection)
+        {
+            ValueList valueListObj = new ValueList();
+            foreach (string value in listCollection)
+            {
+                valueListObj.ValueListItems.Add((value));
+            }
+            return valueListObj;
+        }
+
+        /// <summary>
+        /// The blank item is added after sorting is configured. With ascending sort it still
+        /// appears among the items, not necessarily last.
+        /// </summary>
+        protected ValueList CreateValueListFrmTable(DataTable table, string valueColumnName, string tagColumnName, bool addBlankValueAlso)
+        {
+            ValueList valueListObj = new ValueList();
+            valueListObj = CreateValueListFrmTable(table, valueColumnName, tagColumnName);
+
+            if (addBlankValueAlso)
+            {
+                ValueListItem item = new ValueListItem();
+                item.DisplayText = string.Empty;
+                item.DataValue = string.Empty;
+                valueListObj.ValueListItems.Add(item);
+            }
+            return valueListObj;
+        }
+
+        protected ValueList CreateValueListFrmTable(DataTable table, string valueColumnName, string tagColumnName)
+        {
+            ValueList valueListObj = new ValueList();
+            ValueListItem item;
+            // The display text and stored value are both taken from valueColumnName. tagColumnName
+            // is ignored.
+            foreach (DataRow row in table.Rows)
+            {
+                item = new ValueListItem();
+                item.DisplayText = Convert.ToString( row[valueColumnName]);
+
+                item.DataValue = Convert.ToString(row[valueColumnName]);
+                valueListObj.ValueListItems.Add(item);
+            }
+
+            valueListObj.SortStyle = ValueListSortStyle.Ascending;
+            return valueListObj;
+        }
+    }
+}
