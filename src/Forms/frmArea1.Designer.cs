@@ -28,21 +28,21 @@ namespace di_Profile_Admin.Forms
         /// </summary>
         private void InitializeComponent()
         {
-            GaltaRio.Lib.DI_LibBAL.UI.UserPreference.UserPreference userPreference1 = new GaltaRio.Lib.DI_LibBAL.UI.UserPreference.UserPreference();
-            GaltaRio.Lib.DI_LibBAL.UI.UserPreference.UserPreference.GraphPreference graphPreference1 = new GaltaRio.Lib.DI_LibBAL.UI.UserPreference.UserPreference.GraphPreference();
-            GaltaRio.Lib.DI_LibBAL.UI.UserPreference.UserPreference.DatabasePreference databasePreference1 = new GaltaRio.Lib.DI_LibBAL.UI.UserPreference.UserPreference.DatabasePreference();
-            GaltaRio.Lib.DI_LibBAL.UI.UserPreference.UserPreference.DataviewPreference dataviewPreference1 = new GaltaRio.Lib.DI_LibBAL.UI.UserPreference.UserPreference.DataviewPreference();
-            GaltaRio.Lib.DI_LibBAL.UI.UserPreference.UserPreference.GeneralPreference generalPreference1 = new GaltaRio.Lib.DI_LibBAL.UI.UserPreference.UserPreference.GeneralPreference();
-            GaltaRio.Lib.DI_LibBAL.UI.UserPreference.UserPreference.IndicatorPreference indicatorPreference1 = new GaltaRio.Lib.DI_LibBAL.UI.UserPreference.UserPreference.IndicatorPreference();
-            GaltaRio.Lib.DI_LibBAL.UI.UserPreference.UserPreference.LanguagePreference languagePreference1 = new GaltaRio.Lib.DI_LibBAL.UI.UserPreference.UserPreference.LanguagePreference();
-            GaltaRio.Lib.DI_LibBAL.UI.UserPreference.UserPreference.MapPrefernce mapPrefernce1 = new GaltaRio.Lib.DI_LibBAL.UI.UserPreference.UserPreference.MapPrefernce();
+            DevInfo.Lib.DI_LibBAL.UI.UserPreference.UserPreference userPreference1 = new DevInfo.Lib.DI_LibBAL.UI.UserPreference.UserPreference();
+            DevInfo.Lib.DI_LibBAL.UI.UserPreference.UserPreference.GraphPreference graphPreference1 = new DevInfo.Lib.DI_LibBAL.UI.UserPreference.UserPreference.GraphPreference();
+            DevInfo.Lib.DI_LibBAL.UI.UserPreference.UserPreference.DatabasePreference databasePreference1 = new DevInfo.Lib.DI_LibBAL.UI.UserPreference.UserPreference.DatabasePreference();
+            DevInfo.Lib.DI_LibBAL.UI.UserPreference.UserPreference.DataviewPreference dataviewPreference1 = new DevInfo.Lib.DI_LibBAL.UI.UserPreference.UserPreference.DataviewPreference();
+            DevInfo.Lib.DI_LibBAL.UI.UserPreference.UserPreference.GeneralPreference generalPreference1 = new DevInfo.Lib.DI_LibBAL.UI.UserPreference.UserPreference.GeneralPreference();
+            DevInfo.Lib.DI_LibBAL.UI.UserPreference.UserPreference.IndicatorPreference indicatorPreference1 = new DevInfo.Lib.DI_LibBAL.UI.UserPreference.UserPreference.IndicatorPreference();
+            DevInfo.Lib.DI_LibBAL.UI.UserPreference.UserPreference.LanguagePreference languagePreference1 = new DevInfo.Lib.DI_LibBAL.UI.UserPreference.UserPreference.LanguagePreference();
+            DevInfo.Lib.DI_LibBAL.UI.UserPreference.UserPreference.MapPrefernce mapPrefernce1 = new DevInfo.Lib.DI_LibBAL.UI.UserPreference.UserPreference.MapPrefernce();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmArea1));
-            GaltaRio.Lib.DI_LibBAL.UI.UserPreference.UserPreference.MRUPreference mruPreference1 = new GaltaRio.Lib.DI_LibBAL.UI.UserPreference.UserPreference.MRUPreference();
-            GaltaRio.Lib.DI_LibBAL.UI.UserPreference.UserPreference.SoundPreference soundPreference1 = new GaltaRio.Lib.DI_LibBAL.UI.UserPreference.UserPreference.SoundPreference();
-            GaltaRio.Lib.DI_LibDAL.UserSelection.UserSelection userSelection1 = new GaltaRio.Lib.DI_LibDAL.UserSelection.UserSelection();
-            GaltaRio.Lib.DI_LibDAL.UserSelection.DataViewFilters dataViewFilters1 = new GaltaRio.Lib.DI_LibDAL.UserSelection.DataViewFilters();
-            GaltaRio.Lib.DI_LibDAL.UserSelection.DataValueFilter dataValueFilter1 = new GaltaRio.Lib.DI_LibDAL.UserSelection.DataValueFilter();
-            this.areaTreeSelectionControl = new GaltaRio.UC.DI_UCTreeSelectionControl.TreeSelectionControl();
+            DevInfo.Lib.DI_LibBAL.UI.UserPreference.UserPreference.MRUPreference mruPreference1 = new DevInfo.Lib.DI_LibBAL.UI.UserPreference.UserPreference.MRUPreference();
+            DevInfo.Lib.DI_LibBAL.UI.UserPreference.UserPreference.SoundPreference soundPreference1 = new DevInfo.Lib.DI_LibBAL.UI.UserPreference.UserPreference.SoundPreference();
+            DevInfo.Lib.DI_LibDAL.UserSelection.UserSelection userSelection1 = new DevInfo.Lib.DI_LibDAL.UserSelection.UserSelection();
+            DevInfo.Lib.DI_LibDAL.UserSelection.DataViewFilters dataViewFilters1 = new DevInfo.Lib.DI_LibDAL.UserSelection.DataViewFilters();
+            DevInfo.Lib.DI_LibDAL.UserSelection.DataValueFilter dataValueFilter1 = new DevInfo.Lib.DI_LibDAL.UserSelection.DataValueFilter();
+            this.areaTreeSelectionControl = new DevInfo.UC.DI_UCTreeSelectionControl.TreeSelectionControl();
             this.chkPDF = new System.Windows.Forms.CheckBox();
             this.BasePnlMain.SuspendLayout();
             this.SuspendLayout();
@@ -57,7 +57,7 @@ namespace di_Profile_Admin.Forms
             this.areaTreeSelectionControl.Dock = System.Windows.Forms.DockStyle.Fill;
             this.areaTreeSelectionControl.DockToHorizontal = false;
             this.areaTreeSelectionControl.GlobalColor = System.Drawing.Color.FromArgb(((int)(((byte)(36)))), ((int)(((byte)(62)))), ((int)(((byte)(148)))));
-            this.areaTreeSelectionControl.IndicatorClassificationType = GaltaRio.Lib.DI_LibDAL.Queries.ICType.Sector;
+            this.areaTreeSelectionControl.IndicatorClassificationType = DevInfo.Lib.DI_LibDAL.Queries.ICType.Sector;
             this.areaTreeSelectionControl.IsAutoFill = false;
             this.areaTreeSelectionControl.LinesPerPage = 50;
             this.areaTreeSelectionControl.Location = new System.Drawing.Point(0, 0);
@@ -71,7 +71,7 @@ namespace di_Profile_Admin.Forms
             this.areaTreeSelectionControl.Size = new System.Drawing.Size(752, 360);
             this.areaTreeSelectionControl.TabIndex = 0;
             this.areaTreeSelectionControl.TempFolderPath = "";
-            this.areaTreeSelectionControl.TreeType = GaltaRio.UC.DI_UCTreeControl.TreeType.Area;
+            this.areaTreeSelectionControl.TreeType = DevInfo.UC.DI_UCTreeControl.TreeType.Area;
             graphPreference1.ChartType = 51;
             userPreference1.Chart = graphPreference1;
             databasePreference1.DatabaseLanguage = "_en";
@@ -84,7 +84,7 @@ namespace di_Profile_Admin.Forms
             databasePreference1.SqlExpressInstanceName = "\\sqlexpress";
             userPreference1.Database = databasePreference1;
             dataviewPreference1.AllowRowFiltering = false;
-            dataviewPreference1.DataValueAlignment = GaltaRio.Lib.DI_LibBAL.UI.UserPreference.UserPreference.Alignment.Right;
+            dataviewPreference1.DataValueAlignment = DevInfo.Lib.DI_LibBAL.UI.UserPreference.UserPreference.Alignment.Right;
             dataviewPreference1.DataviewAlternateColor = "#ECECFF";
             dataviewPreference1.DecimalPrecision = 2;
             dataviewPreference1.DIWizardGraphPreviewLimit = 200;
@@ -127,8 +127,8 @@ namespace di_Profile_Admin.Forms
             generalPreference1.SortAreaTreeByAreaId = true;
             generalPreference1.SourceDockHorizontal = false;
             userPreference1.General = generalPreference1;
-            indicatorPreference1.DefaultICType = GaltaRio.Lib.DI_LibDAL.Queries.ICType.Sector;
-            indicatorPreference1.SelectedICType = GaltaRio.Lib.DI_LibBAL.UI.UserPreference.UserPreference.ICTypes.All;
+            indicatorPreference1.DefaultICType = DevInfo.Lib.DI_LibDAL.Queries.ICType.Sector;
+            indicatorPreference1.SelectedICType = DevInfo.Lib.DI_LibBAL.UI.UserPreference.UserPreference.ICTypes.All;
             indicatorPreference1.ShowIndicatorWithData = false;
             indicatorPreference1.XMLSelectedICType = 127;
             userPreference1.Indicator = indicatorPreference1;
@@ -146,11 +146,11 @@ namespace di_Profile_Admin.Forms
             soundPreference1.Mute = true;
             soundPreference1.SoundFile = "Default.wav";
             userPreference1.Sound = soundPreference1;
-            userPreference1.UserPreferenceChanged = GaltaRio.Lib.DI_LibBAL.UI.UserPreference.UserPreference.AffectedDataview.None;
+            userPreference1.UserPreferenceChanged = DevInfo.Lib.DI_LibBAL.UI.UserPreference.UserPreference.AffectedDataview.None;
             userSelection1.AreaIds = "";
             userSelection1.AreaNIds = "";
             dataValueFilter1.FromDataValue = 0D;
-            dataValueFilter1.OpertorType = GaltaRio.Lib.DI_LibDAL.UserSelection.OpertorType.None;
+            dataValueFilter1.OpertorType = DevInfo.Lib.DI_LibDAL.UserSelection.OpertorType.None;
             dataValueFilter1.ToDataValue = 0D;
             dataViewFilters1.DataValueFilter = dataValueFilter1;
             dataViewFilters1.DeletedDataGIds = "";
@@ -162,13 +162,13 @@ namespace di_Profile_Admin.Forms
             dataViewFilters1.DeletedSubgroupNIds = "";
             dataViewFilters1.DeletedUnitGIds = "";
             dataViewFilters1.DeletedUnitNIds = "";
-            dataViewFilters1.IndicatorDataValueFilters = ((GaltaRio.Lib.DI_LibDAL.UserSelection.IndicatorDataValueFilters)(resources.GetObject("dataViewFilters1.IndicatorDataValueFilters")));
+            dataViewFilters1.IndicatorDataValueFilters = ((DevInfo.Lib.DI_LibDAL.UserSelection.IndicatorDataValueFilters)(resources.GetObject("dataViewFilters1.IndicatorDataValueFilters")));
             dataViewFilters1.MostRecentData = false;
             dataViewFilters1.ShowRecommendedSourceByRank = true;
             dataViewFilters1.ShowSourceByIUS = true;
             dataViewFilters1.ShowSubgroupByIndicator = true;
             dataViewFilters1.ShowUnitByIndicator = true;
-            dataViewFilters1.UltraWinGridAutoFilters = ((GaltaRio.Lib.DI_LibDAL.UserSelection.UltraWinGridAutoFilters)(resources.GetObject("dataViewFilters1.UltraWinGridAutoFilters")));
+            dataViewFilters1.UltraWinGridAutoFilters = ((DevInfo.Lib.DI_LibDAL.UserSelection.UltraWinGridAutoFilters)(resources.GetObject("dataViewFilters1.UltraWinGridAutoFilters")));
             userSelection1.DataViewFilters = dataViewFilters1;
             userSelection1.ICGIds = "";
             userSelection1.ICNIds = "";
@@ -208,12 +208,12 @@ namespace di_Profile_Admin.Forms
             this.Name = "frmArea1";
             this.Text = "frmArea1";
             this.Load += new System.EventHandler(this.frmArea1_Load);
-            this.DAFormCancelClicked += new GaltaRio.Lib.DI_LibWizForm.WizForm.DAFormCancelClickedEventHandler(this.frmArea1_DAFormCancelClicked);
+            this.DAFormCancelClicked += new DevInfo.Lib.DI_LibWizForm.WizForm.DAFormCancelClickedEventHandler(this.frmArea1_DAFormCancelClicked);
             this.Activated += new System.EventHandler(this.frmArea1_Activated);
-            this.DAFormNextClicked += new GaltaRio.Lib.DI_LibWizForm.WizForm.DAFormNextClickedEventHandler(this.frmArea1_DAFormNextClicked);
-            this.DAFormPreviousClicked += new GaltaRio.Lib.DI_LibWizForm.WizForm.DAFormPreviousClickedEventHandler(this.frmArea1_DAFormPreviousClicked);
-            this.DAFormFormSelectionChanged += new GaltaRio.Lib.DI_LibWizForm.WizForm.DAFormFormSelectionChangedEventHandler(this.frmArea1_DAFormFormSelectionChanged);
-            this.DAFormToolBarButtonClicked += new GaltaRio.Lib.DI_LibWizForm.WizForm.DAFormToolBarButtonClickedEventHandler(this.frmArea1_DAFormToolBarButtonClicked);
+            this.DAFormNextClicked += new DevInfo.Lib.DI_LibWizForm.WizForm.DAFormNextClickedEventHandler(this.frmArea1_DAFormNextClicked);
+            this.DAFormPreviousClicked += new DevInfo.Lib.DI_LibWizForm.WizForm.DAFormPreviousClickedEventHandler(this.frmArea1_DAFormPreviousClicked);
+            this.DAFormFormSelectionChanged += new DevInfo.Lib.DI_LibWizForm.WizForm.DAFormFormSelectionChangedEventHandler(this.frmArea1_DAFormFormSelectionChanged);
+            this.DAFormToolBarButtonClicked += new DevInfo.Lib.DI_LibWizForm.WizForm.DAFormToolBarButtonClickedEventHandler(this.frmArea1_DAFormToolBarButtonClicked);
             this.Controls.SetChildIndex(this.BasePnlMain, 0);
             this.Controls.SetChildIndex(this.chkPDF, 0);
             this.BasePnlMain.ResumeLayout(false);
@@ -224,7 +224,7 @@ namespace di_Profile_Admin.Forms
 
         #endregion
 
-        private GaltaRio.UC.DI_UCTreeSelectionControl.TreeSelectionControl areaTreeSelectionControl;
+        private DevInfo.UC.DI_UCTreeSelectionControl.TreeSelectionControl areaTreeSelectionControl;
         private System.Windows.Forms.CheckBox chkPDF;
     }
 }

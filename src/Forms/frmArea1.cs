@@ -4,19 +4,19 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Text;
-using GaltaRio.Lib.DI_LibBAL.Utility;
-using GaltaRio.Lib.DI_LibDAL.Connection;
-using GaltaRio.Lib.DI_LibDAL.Queries;
-using GaltaRio.Lib.DI_LibWizForm;
-using GaltaRio.UC.DI_UCMessageBoxControl;
-using GaltaRio.UC.DI_UCToolbarControl;
-using GaltaRio.Lib.DI_LibBAL.UI.UserPreference;
-using DIUserPreference = GaltaRio.Lib.DI_LibBAL.UI.UserPreference.UserPreference;
+using DevInfo.Lib.DI_LibBAL.Utility;
+using DevInfo.Lib.DI_LibDAL.Connection;
+using DevInfo.Lib.DI_LibDAL.Queries;
+using DevInfo.Lib.DI_LibWizForm;
+using DevInfo.UC.DI_UCMessageBoxControl;
+using DevInfo.UC.DI_UCToolbarControl;
+using DevInfo.Lib.DI_LibBAL.UI.UserPreference;
+using DIUserPreference = DevInfo.Lib.DI_LibBAL.UI.UserPreference.UserPreference;
 using System.Windows.Forms;
-using GaltaRio.UC.Common;
+using DevInfo.UC.Common;
 using System.Xml;
 using System.IO;
-using GaltaRio.UC.DI_UCTreeControl;
+using DevInfo.UC.DI_UCTreeControl;
 using System.Xml.Serialization;
 #endregion
 
@@ -48,7 +48,7 @@ namespace di_Profile_Admin.Forms
             EnableToolbar();
             base.FormBorderStyle = FormBorderStyle.None;
 
-            if (string.IsNullOrEmpty(Common.Utility.DefaultLanguageFilePath))
+            if (!string.IsNullOrEmpty(Common.Utility.DefaultLanguageFilePath))
             {
                 this.chkPDF.Text = DILanguage.GetLanguageString("GENERATE_PDF");              
             }

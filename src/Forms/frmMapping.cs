@@ -7,13 +7,11 @@ using DevInfo.Lib.DI_LibDAL;
 using DevInfo.Lib.DI_LibWizForm;
 using DevInfo.Lib.DI_LibBAL;
 using DevInfo.Lib.DI_LibBAL.UI;
-using DevInfo.Lib.DI_LibBAL.UI.DataSetManagement;
 using di_Profile_Admin.Common;
 using DevInfo.Lib.DI_LibProfiles;
 using DevInfo.Lib.DI_LibProfiles.BAL;
 using System.IO;
 using DevInfo.Lib.DI_LibBAL.Utility;
-using DevInfo.Lib.DI_LibBAL.Controls.MappingControlsBAL;
 
 namespace di_Profile_Admin.Forms
 {
@@ -591,7 +589,7 @@ namespace di_Profile_Admin.Forms
             string sTempPreviewProfileFolder = DevInfo.Lib.DI_LibBAL.Utility.DICommon.DefaultFolder.DefaultExchangeTempFolder + "\\PreviewProfileFldr";
             frmArea frmPreviewArea = new frmArea();
             frmPreview frmPreview = new frmPreview();
-            Database dbDatabase = new Database(Utility.DBConnection, Utility.DBQueries);
+            DBDatabase dbDatabase = new DBDatabase(Utility.DBConnection, Utility.DBQueries);
 
             try
             {

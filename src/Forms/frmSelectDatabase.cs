@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using DevInfo.Lib.DI_LibBAL.DAO;
-using DevInfo.Lib.DI_LibBAL.File;
 using DevInfo.Lib.DI_LibBAL.Utility;
 using DevInfo.Lib.DI_LibBAL.Utility.MRU;
 using DevInfo.Lib.DI_LibWizForm;

@@ -7,7 +7,6 @@ using DevInfo.Lib.DI_LibBAL.Utility;
 using DevInfo.Lib.DI_LibBAL.Utility.MRU;
 using DevInfo.UC.DI_UCFileSelectionControl;
 
-using DevInfo.Lib.DI_LibBAL.File;
 using di_Profile_Admin.Common;
 using System.IO;
 

@@ -1,5 +1,4 @@
 using System;
-using DevInfo.UC.DI_UCGrid;
 using DevInfo.Lib.DI_LibProfiles.BAL;
 using Infragistics.Win;
 using System.Data;

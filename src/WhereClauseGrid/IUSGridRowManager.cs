@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using Infragistics.Win;
 using System.Data;
-using GaltaRio.Lib.DI_LibProfiles.BAL;
-using GaltaRio.Lib.DI_LibBAL.Utility;
+using DevInfo.Lib.DI_LibProfiles.BAL;
+using DevInfo.Lib.DI_LibBAL.Utility;
 
 namespace di_Profile_Admin.WhereClauseGrid
 {

@@ -7,8 +7,6 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 
 using DevInfo.Lib.DI_LibBAL.Utility;
-using DevInfo.UC.DI_UCDataGrid;
-using DevInfo.UC.DI_UCColorPicker;
 using DevInfo.Lib.DI_LibProfiles.BAL;
 
 

@@ -1,6 +1,6 @@
 using System.Data;
 using DevInfo.Lib.DI_LibProfiles.BAL;
-using di_Profile_Admin.Common.Utility;
+using static di_Profile_Admin.Common.Utility;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 
