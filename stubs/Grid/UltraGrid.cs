@@ -27,6 +27,8 @@ namespace Infragistics.Win.UltraWinGrid
         private object dataSource;
         private Control editor;
         private UltraGridCell editCell;
+        private string startText;
+        private int startIndex;
 
         public UltraGrid()
         {
@@ -141,8 +143,6 @@ namespace Infragistics.Win.UltraWinGrid
             List<UltraGridColumn> columns = DisplayLayout.Bands[0].Columns.List;
             List<UltraGridColumn> oldColumns = new List<UltraGridColumn>(columns);
             columns.Clear();
-            view.Rows.Clear();
-            view.Columns.Clear();
             if (table != null)
             {
                 foreach (DataColumn dataColumn in table.Columns)
@@ -154,17 +154,35 @@ namespace Infragistics.Win.UltraWinGrid
                     }
                     column.Grid = this;
                     columns.Add(column);
-
-                    DataGridViewTextBoxColumn viewColumn = new DataGridViewTextBoxColumn();
-                    viewColumn.Name = column.Key;
-                    viewColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
-                    viewColumn.Tag = column;
-                    view.Columns.Add(viewColumn);
-                    ApplyColumn(column);
                 }
                 table.RowChanged += Table_Changed;
                 table.RowDeleted += Table_Changed;
                 table.TableCleared += Table_Cleared;
+            }
+            BuildViewColumns();
+        }
+
+        /// <summary>
+        /// One view column per shown column. Hidden columns are left out of the view (Mono's
+        /// DataGridView scrolls wrongly around invisible columns).
+        /// </summary>
+        private void BuildViewColumns()
+        {
+            EndEdit(false, false);
+            view.Rows.Clear();
+            view.Columns.Clear();
+            foreach (UltraGridColumn column in DisplayLayout.Bands[0].Columns)
+            {
+                if (!column.Hidden)
+                {
+                    DataGridViewTextBoxColumn viewColumn = new DataGridViewTextBoxColumn();
+                    viewColumn.Name = column.Key;
+                    viewColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
+                    viewColumn.Tag = column;
+                    viewColumn.HeaderText = column.Header.Caption ?? string.Empty;
+                    viewColumn.Width = column.Width;
+                    view.Columns.Add(viewColumn);
+                }
             }
             RefreshRows(true);
         }
@@ -184,15 +202,28 @@ namespace Infragistics.Win.UltraWinGrid
         /// </summary>
         internal void ApplyColumn(UltraGridColumn column)
         {
+            DataGridViewColumn viewColumn = ViewColumnOf(column);
+            if (column.Hidden != (viewColumn == null))
+            {
+                BuildViewColumns();
+            }
+            else if (viewColumn != null)
+            {
+                viewColumn.HeaderText = column.Header.Caption ?? string.Empty;
+                viewColumn.Width = column.Width;
+            }
+        }
+
+        private DataGridViewColumn ViewColumnOf(UltraGridColumn column)
+        {
             foreach (DataGridViewColumn viewColumn in view.Columns)
             {
                 if (viewColumn.Tag == column)
                 {
-                    viewColumn.HeaderText = column.Header.Caption ?? string.Empty;
-                    viewColumn.Visible = !column.Hidden;
-                    viewColumn.Width = column.Width;
+                    return viewColumn;
                 }
             }
+            return null;
         }
 
         /// <summary>
@@ -253,9 +284,9 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 UltraGridRow row = RowAt(i);
                 view.Rows[i].DefaultCellStyle.BackColor = row == templateRow ? SystemColors.ControlLight : SystemColors.Window;
-                for (int c = 0; c < row.Cells.Count; c++)
+                for (int c = 0; c < view.Columns.Count; c++)
                 {
-                    view.Rows[i].Cells[c].Value = row.Cells[c].Text;
+                    view.Rows[i].Cells[c].Value = CellAt(row, c).Text;
                 }
             }
         }
@@ -267,6 +298,11 @@ namespace Infragistics.Win.UltraWinGrid
                 return viewRow == 0 ? templateRow : rows[viewRow - 1];
             }
             return rows[viewRow];
+        }
+
+        private UltraGridCell CellAt(UltraGridRow row, int viewColumn)
+        {
+            return row.Cells[((UltraGridColumn)view.Columns[viewColumn].Tag).Key];
         }
 
         private int ViewRowOf(UltraGridRow row)
@@ -348,15 +384,15 @@ namespace Infragistics.Win.UltraWinGrid
         /// <summary>
         /// Raises BeforeCellActivate, then opens the editor that the cell's settings call for.
         /// </summary>
-        private void BeginEdit(int viewRow, int viewColumn)
+        private bool BeginEdit(int viewRow, int viewColumn)
         {
             EndEdit(true, false);
             if (viewRow < 0 || viewRow >= view.Rows.Count)
             {
-                return;
+                return false;
             }
             UltraGridRow row = RowAt(viewRow);
-            UltraGridCell cell = row.Cells[viewColumn];
+            UltraGridCell cell = CellAt(row, viewColumn);
             CancelableCellEventArgs args = new CancelableCellEventArgs(cell);
             if (BeforeCellActivate != null)
             {
@@ -364,7 +400,7 @@ namespace Infragistics.Win.UltraWinGrid
             }
             if (args.Cancel || cell.Activation == Activation.Disabled || cell.Column.CellActivation == Activation.Disabled)
             {
-                return;
+                return false;
             }
             ActiveCell = cell;
 
@@ -372,7 +408,7 @@ namespace Infragistics.Win.UltraWinGrid
             viewRow = ViewRowOf(row);
             if (viewRow < 0)
             {
-                return;
+                return false;
             }
             if (view.CurrentCell == null || view.CurrentCell.RowIndex != viewRow || view.CurrentCell.ColumnIndex != viewColumn)
             {
@@ -424,15 +460,18 @@ namespace Infragistics.Win.UltraWinGrid
             editor.Visible = true;
             editor.BringToFront();
             editCell = cell;
+            startText = editor.Text;
+            startIndex = editor is ComboBox ? ((ComboBox)editor).SelectedIndex : -1;
             editor.Focus();
             if (editor == textEditor)
             {
                 textEditor.SelectAll();
             }
+            return true;
         }
 
         /// <summary>
-        /// Closes the open editor; with commit, a changed value is written. Text typed in a
+        /// Closes the open editor; with commit, a value typed or chosen is written. Text typed in a
         /// DropDownValidate cell that is no item's display text is rejected.
         /// </summary>
         private void EndEdit(bool commit, bool focusGrid)
@@ -448,7 +487,11 @@ namespace Infragistics.Win.UltraWinGrid
 
             object value = null;
             bool hasValue = false;
-            if (closing == textEditor)
+            if (closing.Text == startText && (closing == textEditor || ((ComboBox)closing).SelectedIndex == startIndex))
+            {
+                // Nothing was typed or chosen.
+            }
+            else if (closing == textEditor)
             {
                 value = textEditor.Text;
                 hasValue = true;
@@ -494,29 +537,29 @@ namespace Infragistics.Win.UltraWinGrid
         }
 
         /// <summary>
-        /// Commits the open editor and opens the next visible cell (next row after the last column).
+        /// Commits the open editor and opens the next visible cell that can be edited, row after row.
         /// </summary>
         private void EditNextCell()
         {
             UltraGridCell cell = editCell;
             EndEdit(true, true);
             int viewRow = ViewRowOf(cell.Row);
-            int viewColumn = cell.Row.Cells.List.IndexOf(cell);
-            while (viewRow >= 0 && viewRow < view.Rows.Count)
+            DataGridViewColumn current = ViewColumnOf(cell.Column);
+            int viewColumn = current == null ? -1 : current.Index;
+            while (viewRow >= 0)
             {
                 viewColumn++;
                 if (viewColumn >= view.Columns.Count)
                 {
                     viewColumn = 0;
                     viewRow++;
-                    if (viewRow >= view.Rows.Count)
-                    {
-                        return;
-                    }
                 }
-                if (view.Columns[viewColumn].Visible)
+                if (viewRow >= view.Rows.Count)
                 {
-                    BeginEdit(viewRow, viewColumn);
+                    return;
+                }
+                if (BeginEdit(viewRow, viewColumn))
+                {
                     return;
                 }
             }

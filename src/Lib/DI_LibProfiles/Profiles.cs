@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using DevInfo.Lib.DI_LibDAL.Connection;
 using DevInfo.Lib.DI_LibDAL.Queries;
@@ -23,29 +24,19 @@ namespace DevInfo.Lib.DI_LibProfiles
         public delegate void NotifyCurrentRuleDelegate(string currentRule);
 
         /// <summary>
-        /// Raised with the path of each profile written.
+        /// Raised with the path of each profile written; once with the number of steps (areas
+        /// times data sheets with rules); per data sheet of a profile with the step counted from
+        /// 1; per mapped cell with its name, e.g. "Population!B4".
         /// </summary>
         public event ShowProgress profileGenerated;
-
-        /// <summary>
-        /// Raised once with the number of steps: areas times data sheets with rules.
-        /// </summary>
         public event InitializeProgressBarDelegate InitializeProgressBar;
-
-        /// <summary>
-        /// Raised per data sheet of a profile, with the step counted from 1.
-        /// </summary>
         public event NotifyProgressDelegate NotifyProgress;
-
-        /// <summary>
-        /// Raised per mapped cell with its name, e.g. "Population!B4".
-        /// </summary>
         public event NotifyCurrentRuleDelegate NotifyCurrentRule;
 
         /// <summary>
         /// Every data value with its dimensions; the values are filtered in memory.
         /// </summary>
-        private const string DataQuery = "SELECT D.Data_NId, D.Data_Value, D.Area_NId, T.TimePeriod, A.Area_ID, A.Area_Name, A.Area_Level,"
+        private const string DataQuery = "SELECT D.Data_Value, D.Area_NId, T.TimePeriod, A.Area_ID, A.Area_Name, A.Area_Level,"
             + " S.Source_Name, I.Indicator_GId, I.Indicator_Name, U.Unit_GId, U.Unit_Name, SG.Subgroup_Val_GId, SG.Subgroup_Val"
             + " FROM ((((((Data AS D INNER JOIN Indicator_Unit_Subgroup AS IUS ON D.IUSNId = IUS.IUSNId)"
             + " INNER JOIN Indicator AS I ON IUS.Indicator_NId = I.Indicator_NId)"
@@ -61,7 +52,6 @@ namespace DevInfo.Lib.DI_LibProfiles
         private DIConnection Connection;
         private DIQueries Queries;
         private DataFormatter Formatter = new DataFormatter();
-        private string _ProfileTempFolder = string.Empty;
 
         public Profiles(DIConnection connection, DIQueries queries)
         {
@@ -72,11 +62,7 @@ namespace DevInfo.Lib.DI_LibProfiles
         /// <summary>
         /// The caller's temporary folder. Profiles are built in memory, so nothing is put there.
         /// </summary>
-        public string ProfileTempFolder
-        {
-            get { return this._ProfileTempFolder; }
-            set { this._ProfileTempFolder = value; }
-        }
+        public string ProfileTempFolder { get; set; } = string.Empty;
 
         /// <summary>
         /// Writes one profile per area NId of the comma-separated list into outputFolder, named
@@ -113,10 +99,7 @@ namespace DevInfo.Lib.DI_LibProfiles
                 return template.AvailableSheetsName[a.SheetName].CompareTo(template.AvailableSheetsName[b.SheetName]);
             });
 
-            if (this.InitializeProgressBar != null)
-            {
-                this.InitializeProgressBar(areas.Count * dataSheets.Count);
-            }
+            this.InitializeProgressBar?.Invoke(areas.Count * dataSheets.Count);
 
             Directory.CreateDirectory(outputFolder);
 
@@ -128,18 +111,12 @@ namespace DevInfo.Lib.DI_LibProfiles
                 foreach (Datasheet dataSheet in dataSheets)
                 {
                     step++;
-                    if (this.NotifyProgress != null)
-                    {
-                        this.NotifyProgress(step, area.Name, dataSheet.SheetName);
-                    }
+                    this.NotifyProgress?.Invoke(step, area.Name, dataSheet.SheetName);
 
                     ISheet sheet = workbook.GetSheet(dataSheet.SheetName);
                     foreach (DataCell cell in GetCellsInOrder(dataSheet))
                     {
-                        if (this.NotifyCurrentRule != null)
-                        {
-                            this.NotifyCurrentRule(dataSheet.SheetName + "!" + cell.CellAddress);
-                        }
+                        this.NotifyCurrentRule?.Invoke(dataSheet.SheetName + "!" + cell.CellAddress);
                         this.FillCell(sheet, dataSheet, cell, area, records);
                     }
                 }
@@ -164,10 +141,7 @@ namespace DevInfo.Lib.DI_LibProfiles
                     PdfRenderer.PdfDocumentWriter.WriteWorkbook(profilePath, Path.ChangeExtension(profilePath, ".pdf"));
                 }
 
-                if (this.profileGenerated != null)
-                {
-                    this.profileGenerated(profilePath);
-                }
+                this.profileGenerated?.Invoke(profilePath);
             }
         }
 
@@ -415,7 +389,7 @@ namespace DevInfo.Lib.DI_LibProfiles
 
             foreach (WhereClauseElementInfo element in rule.WhereClauseElements)
             {
-                string condition = Convert.ToString(element.Condition);
+                string condition = element.Condition;
                 bool matches = true;
 
                 if (condition.Length == 0)
@@ -524,24 +498,10 @@ namespace DevInfo.Lib.DI_LibProfiles
 
             foreach (int count in mostRecent)
             {
-                List<string> periods = new List<string>();
-                foreach (DataRecord record in result)
-                {
-                    if (!periods.Exists(delegate (string one) { return Same(one, record.TimePeriod); }))
-                    {
-                        periods.Add(record.TimePeriod);
-                    }
-                }
+                List<string> periods = result.Select(record => record.TimePeriod.Trim()).Distinct(StringComparer.OrdinalIgnoreCase).ToList();
                 periods.Sort(delegate (string a, string b) { return ComparePeriods(b, a); });
-                if (periods.Count > count)
-                {
-                    periods.RemoveRange(count, periods.Count - count);
-                }
-
-                result = result.FindAll(delegate (DataRecord record)
-                {
-                    return periods.Exists(delegate (string one) { return Same(one, record.TimePeriod); });
-                });
+                HashSet<string> latest = new HashSet<string>(periods.Take(count), StringComparer.OrdinalIgnoreCase);
+                result = result.FindAll(delegate (DataRecord record) { return latest.Contains(record.TimePeriod.Trim()); });
             }
 
             return result;
@@ -560,15 +520,13 @@ namespace DevInfo.Lib.DI_LibProfiles
 
             if (condition.StartsWith("TR_"))
             {
-                // Periods may hold '-' themselves ("2005-2006"): an even number of parts is split
-                // in halves.
                 string[] parts = condition.Substring(3).Split('-');
-                if (parts.Length % 2 != 0)
+                if (parts.Length != 2)
                 {
                     return new List<DataRecord>();
                 }
-                string from = string.Join("-", parts, 0, parts.Length / 2);
-                string to = string.Join("-", parts, parts.Length / 2, parts.Length / 2);
+                string from = parts[0];
+                string to = parts[1];
                 if (ComparePeriods(from, to) > 0)
                 {
                     string swap = from;
@@ -668,12 +626,12 @@ namespace DevInfo.Lib.DI_LibProfiles
                 return first.CompareTo(second);
             }
 
-            return string.Compare(Convert.ToString(a).Trim(), Convert.ToString(b).Trim(), StringComparison.OrdinalIgnoreCase);
+            return string.Compare(a.Trim(), b.Trim(), StringComparison.OrdinalIgnoreCase);
         }
 
         private static bool Same(string a, string b)
         {
-            return string.Equals(Convert.ToString(a).Trim(), Convert.ToString(b).Trim(), StringComparison.OrdinalIgnoreCase);
+            return string.Equals(a.Trim(), b.Trim(), StringComparison.OrdinalIgnoreCase);
         }
 
         /// <summary>
@@ -684,7 +642,7 @@ namespace DevInfo.Lib.DI_LibProfiles
             List<int> areas = new List<int>();
             int areaNId;
 
-            foreach (string one in Convert.ToString(areaNIds).Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+            foreach (string one in (areaNIds ?? string.Empty).Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 if (int.TryParse(one.Trim(), out areaNId))
                 {
@@ -763,6 +721,5 @@ namespace DevInfo.Lib.DI_LibProfiles
                 workbook.SetSelectedTab(activeIndex);
             }
         }
-
     }
 }

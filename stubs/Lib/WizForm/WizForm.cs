@@ -107,7 +107,10 @@ namespace DevInfo.Lib.DI_LibWizForm
         {
             this.Buttons[button].Visible = true;
             this.Buttons[button].Enabled = true;
-            this.ToolBar.Visible = this.Buttons[ButtonTypes.Save].Visible || this.Buttons[ButtonTypes.Serialize].Visible || this.Buttons[ButtonTypes.Deserialize].Visible;
+            if (button >= ButtonTypes.Save)
+            {
+                this.ToolBar.Visible = true;
+            }
         }
 
         public bool EnableFinishButton

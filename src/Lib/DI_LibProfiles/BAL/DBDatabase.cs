@@ -25,18 +25,6 @@ namespace DevInfo.Lib.DI_LibProfiles.BAL
             + " INNER JOIN Subgroup_Val AS S ON IUS.Subgroup_Val_NId = S.Subgroup_Val_NId"
             + " ORDER BY I.Indicator_Name, U.Unit_Name, S.Subgroup_Val";
 
-        private List<string> _SRCList = new List<string>();
-        private List<string> _Timeperiods = new List<string>();
-        private List<string> _SRCPart1List = new List<string>();
-        private List<string> _SRCPart2List = new List<string>();
-        private List<string> _SRCPart3List = new List<string>();
-        private DataTable _IndicatorTable;
-        private DataTable _IUSTable;
-        private DataTable _UnitTable;
-        private DataTable _SubgroupValTable;
-        private DataTable _AreaTable;
-        private DataTable _AreaLevelTable;
-
         /// <summary>
         /// Loads everything through the connection; the queries object is not needed.
         /// </summary>
@@ -44,108 +32,75 @@ namespace DevInfo.Lib.DI_LibProfiles.BAL
         {
             foreach (DataRow row in connection.ExecuteDataTable(SourceQuery).Rows)
             {
-                AddDistinct(this._SRCList, Convert.ToString(row["Source_Name"]));
+                AddDistinct(this.SRCList, Convert.ToString(row["Source_Name"]));
             }
 
             foreach (DataRow row in connection.ExecuteDataTable(TimePeriodQuery).Rows)
             {
-                AddDistinct(this._Timeperiods, Convert.ToString(row["TimePeriod"]));
+                AddDistinct(this.Timeperiods, Convert.ToString(row["TimePeriod"]));
             }
 
             // The parts of a source name are joined by '_', e.g. "IND_Census_2011".
-            foreach (string source in this._SRCList)
+            foreach (string source in this.SRCList)
             {
-                AddDistinct(this._SRCPart1List, GetSourcePart(source, 1));
-                AddDistinct(this._SRCPart2List, GetSourcePart(source, 2));
-                AddDistinct(this._SRCPart3List, GetSourcePart(source, 3));
+                AddDistinct(this.SRCPart1List, GetSourcePart(source, 1));
+                AddDistinct(this.SRCPart2List, GetSourcePart(source, 2));
+                AddDistinct(this.SRCPart3List, GetSourcePart(source, 3));
             }
 
-            this._IndicatorTable = connection.ExecuteDataTable(IndicatorQuery);
-            this._IUSTable = connection.ExecuteDataTable(IUSQuery);
-            this._UnitTable = connection.ExecuteDataTable(UnitQuery);
-            this._SubgroupValTable = connection.ExecuteDataTable(SubgroupValQuery);
-            this._AreaTable = connection.ExecuteDataTable(AreaQuery);
-            this._AreaLevelTable = connection.ExecuteDataTable(AreaLevelQuery);
+            this.IndicatorTable = connection.ExecuteDataTable(IndicatorQuery);
+            this.IUSTable = connection.ExecuteDataTable(IUSQuery);
+            this.UnitTable = connection.ExecuteDataTable(UnitQuery);
+            this.SubgroupValTable = connection.ExecuteDataTable(SubgroupValQuery);
+            this.AreaTable = connection.ExecuteDataTable(AreaQuery);
+            this.AreaLevelTable = connection.ExecuteDataTable(AreaLevelQuery);
         }
 
         /// <summary>
-        /// Source names; callers may add names kept in a template.
+        /// Source names and time periods; callers may add ones kept in a template.
         /// </summary>
-        public List<string> SRCList
-        {
-            get { return this._SRCList; }
-        }
+        public List<string> SRCList { get; } = new List<string>();
 
-        public List<string> Timeperiods
-        {
-            get { return this._Timeperiods; }
-        }
+        public List<string> Timeperiods { get; } = new List<string>();
 
         /// <summary>
-        /// The distinct first '_' parts of the source names.
+        /// The distinct first, second and third '_' parts of the source names.
         /// </summary>
-        public List<string> SRCPart1List
-        {
-            get { return this._SRCPart1List; }
-        }
+        public List<string> SRCPart1List { get; } = new List<string>();
 
-        public List<string> SRCPart2List
-        {
-            get { return this._SRCPart2List; }
-        }
+        public List<string> SRCPart2List { get; } = new List<string>();
 
-        public List<string> SRCPart3List
-        {
-            get { return this._SRCPart3List; }
-        }
+        public List<string> SRCPart3List { get; } = new List<string>();
 
         /// <summary>
         /// Indicator_GId, Indicator_Name.
         /// </summary>
-        public DataTable IndicatorTable
-        {
-            get { return this._IndicatorTable; }
-        }
+        public DataTable IndicatorTable { get; private set; }
 
         /// <summary>
         /// Indicator_GId, Indicator_Name, Unit_GId, Unit_Name, Subgroup_Val_GId, Subgroup_Val.
         /// </summary>
-        public DataTable IUSTable
-        {
-            get { return this._IUSTable; }
-        }
+        public DataTable IUSTable { get; private set; }
 
         /// <summary>
         /// Unit_GId, Unit_Name.
         /// </summary>
-        public DataTable UnitTable
-        {
-            get { return this._UnitTable; }
-        }
+        public DataTable UnitTable { get; private set; }
 
         /// <summary>
         /// Subgroup_Val_GId, Subgroup_Val.
         /// </summary>
-        public DataTable SubgroupValTable
-        {
-            get { return this._SubgroupValTable; }
-        }
+        public DataTable SubgroupValTable { get; private set; }
 
         /// <summary>
         /// Area_NId, Area_Parent_NId, Area_ID, Area_Name, Area_Level.
         /// </summary>
-        public DataTable AreaTable
-        {
-            get { return this._AreaTable; }
-        }
+        public DataTable AreaTable { get; private set; }
 
         /// <summary>
         /// Area_Level, Area_Level_Name.
         /// </summary>
-        public DataTable AreaLevelTable
-        {
-            get { return this._AreaLevelTable; }
-        }
+        public DataTable AreaLevelTable { get; private set; }
 
         /// <summary>
         /// The distinct unit names that the indicator (by name) has.
@@ -154,7 +109,7 @@ namespace DevInfo.Lib.DI_LibProfiles.BAL
         {
             List<string> retVal = new List<string>();
 
-            foreach (DataRow row in this._IUSTable.Rows)
+            foreach (DataRow row in this.IUSTable.Rows)
             {
                 if (Convert.ToString(row["Indicator_Name"]) == indicatorName)
                 {
@@ -172,7 +127,7 @@ namespace DevInfo.Lib.DI_LibProfiles.BAL
         {
             List<string> retVal = new List<string>();
 
-            foreach (DataRow row in this._IUSTable.Rows)
+            foreach (DataRow row in this.IUSTable.Rows)
             {
                 if (Convert.ToString(row["Indicator_Name"]) == indicatorName && Convert.ToString(row["Unit_Name"]) == unitName)
                 {
@@ -190,7 +145,7 @@ namespace DevInfo.Lib.DI_LibProfiles.BAL
         {
             string retVal = string.Empty;
 
-            foreach (DataRow row in this._IUSTable.Rows)
+            foreach (DataRow row in this.IUSTable.Rows)
             {
                 if (Convert.ToString(row["Indicator_Name"]) == indicatorName
                     && Convert.ToString(row["Unit_Name"]) == unitName
@@ -209,7 +164,7 @@ namespace DevInfo.Lib.DI_LibProfiles.BAL
         /// </summary>
         internal static string GetSourcePart(string sourceName, int part)
         {
-            string[] parts = Convert.ToString(sourceName).Split('_');
+            string[] parts = (sourceName ?? string.Empty).Split('_');
             return part <= parts.Length ? parts[part - 1] : string.Empty;
         }
 

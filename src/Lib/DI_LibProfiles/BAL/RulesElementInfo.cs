@@ -8,30 +8,19 @@ namespace DevInfo.Lib.DI_LibProfiles.BAL
     /// </summary>
     public class RulesElementInfo
     {
-        private string _ElementTextValue = string.Empty;
-        private int _ElementKeyValue;
-
         public RulesElementInfo()
         {
         }
 
         public RulesElementInfo(string elementTextValue, int elementKeyValue)
         {
-            this._ElementTextValue = elementTextValue;
-            this._ElementKeyValue = elementKeyValue;
+            this.ElementTextValue = elementTextValue;
+            this.ElementKeyValue = elementKeyValue;
         }
 
-        public string ElementTextValue
-        {
-            get { return this._ElementTextValue; }
-            set { this._ElementTextValue = value; }
-        }
+        public string ElementTextValue { get; set; } = string.Empty;
 
-        public int ElementKeyValue
-        {
-            get { return this._ElementKeyValue; }
-            set { this._ElementKeyValue = value; }
-        }
+        public int ElementKeyValue { get; set; }
     }
 
     /// <summary>
@@ -46,7 +35,7 @@ namespace DevInfo.Lib.DI_LibProfiles.BAL
         public WhereClauseElementsType GetWhereClauseElementType(string text)
         {
             WhereClauseElementsType retVal = WhereClauseElementsType.Default;
-            string value = Convert.ToString(text).Trim();
+            string value = (text ?? string.Empty).Trim();
 
             foreach (RulesElementInfo item in this)
             {

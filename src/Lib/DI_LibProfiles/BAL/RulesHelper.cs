@@ -35,16 +35,7 @@ namespace DevInfo.Lib.DI_LibProfiles.BAL
         /// </summary>
         public static string GetAboveCellDynamicAddress(string address)
         {
-            string retVal = string.Empty;
-            int column;
-            int row;
-
-            if (ParseAddress(address, out column, out row))
-            {
-                retVal = GetColumnLetters(column) + "*" + Math.Max(1, row).ToString();
-            }
-
-            return retVal;
+            return FormatAddress(address, 0, -1, false);
         }
 
         /// <summary>
@@ -52,16 +43,7 @@ namespace DevInfo.Lib.DI_LibProfiles.BAL
         /// </summary>
         public static string GetLeftCellDynamicAddress(string address)
         {
-            string retVal = string.Empty;
-            int column;
-            int row;
-
-            if (ParseAddress(address, out column, out row))
-            {
-                retVal = GetColumnLetters(Math.Max(0, column - 1)) + "$" + (row + 1).ToString() + "*";
-            }
-
-            return retVal;
+            return FormatAddress(address, -1, 0, true);
         }
 
         /// <summary>
@@ -70,16 +52,7 @@ namespace DevInfo.Lib.DI_LibProfiles.BAL
         /// </summary>
         public static string GetDynamicColumnValue(string address)
         {
-            string retVal = string.Empty;
-            int column;
-            int row;
-
-            if (ParseAddress(address, out column, out row))
-            {
-                retVal = GetColumnLetters(column) + "*" + (row + 1).ToString();
-            }
-
-            return retVal;
+            return FormatAddress(address, 0, 0, false);
         }
 
         /// <summary>
@@ -88,16 +61,26 @@ namespace DevInfo.Lib.DI_LibProfiles.BAL
         /// </summary>
         public static string GetDynamicRowValue(string address)
         {
-            string retVal = string.Empty;
+            return FormatAddress(address, 0, 0, true);
+        }
+
+        /// <summary>
+        /// The address moved by the given columns and rows (not past A1), in Row form
+        /// ("B$5*") or Column form ("B*5"); "" when it is not an address.
+        /// </summary>
+        private static string FormatAddress(string address, int columnShift, int rowShift, bool rowForm)
+        {
             int column;
             int row;
 
-            if (ParseAddress(address, out column, out row))
+            if (!ParseAddress(address, out column, out row))
             {
-                retVal = GetColumnLetters(column) + "$" + (row + 1).ToString() + "*";
+                return string.Empty;
             }
 
-            return retVal;
+            string letters = GetColumnLetters(Math.Max(0, column + columnShift));
+            string number = (Math.Max(0, row + rowShift) + 1).ToString();
+            return rowForm ? letters + "$" + number + "*" : letters + "*" + number;
         }
 
         /// <summary>
@@ -106,7 +89,7 @@ namespace DevInfo.Lib.DI_LibProfiles.BAL
         /// </summary>
         internal static bool ParseAddress(string address, out int column, out int row)
         {
-            string value = Convert.ToString(address);
+            string value = address ?? string.Empty;
             int letters = 0;
 
             column = -1;

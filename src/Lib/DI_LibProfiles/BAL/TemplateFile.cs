@@ -10,20 +10,9 @@ namespace DevInfo.Lib.DI_LibProfiles.BAL
     /// </summary>
     public class WhereClauseElementInfo
     {
-        private WhereClauseElementsType _ElementType = WhereClauseElementsType.Default;
-        private string _Condition = string.Empty;
+        public WhereClauseElementsType ElementType { get; set; } = WhereClauseElementsType.Default;
 
-        public WhereClauseElementsType ElementType
-        {
-            get { return this._ElementType; }
-            set { this._ElementType = value; }
-        }
-
-        public string Condition
-        {
-            get { return this._Condition; }
-            set { this._Condition = value; }
-        }
+        public string Condition { get; set; } = string.Empty;
     }
 
     /// <summary>
@@ -32,18 +21,9 @@ namespace DevInfo.Lib.DI_LibProfiles.BAL
     /// </summary>
     public class DataCellRule
     {
-        private List<SelectClauseElementsType> _DataElements = new List<SelectClauseElementsType>();
-        private List<WhereClauseElementInfo> _WhereClauseElements = new List<WhereClauseElementInfo>();
+        public List<SelectClauseElementsType> DataElements { get; } = new List<SelectClauseElementsType>();
 
-        public List<SelectClauseElementsType> DataElements
-        {
-            get { return this._DataElements; }
-        }
-
-        public List<WhereClauseElementInfo> WhereClauseElements
-        {
-            get { return this._WhereClauseElements; }
-        }
+        public List<WhereClauseElementInfo> WhereClauseElements { get; } = new List<WhereClauseElementInfo>();
     }
 
     /// <summary>
@@ -51,26 +31,11 @@ namespace DevInfo.Lib.DI_LibProfiles.BAL
     /// </summary>
     public class DataCell
     {
-        private string _CellAddress = string.Empty;
-        private CellAddressType _AddressType = CellAddressType.FixedAddress;
-        private DataCellRule _Rule = new DataCellRule();
+        public string CellAddress { get; set; } = string.Empty;
 
-        public string CellAddress
-        {
-            get { return this._CellAddress; }
-            set { this._CellAddress = value; }
-        }
+        public CellAddressType AddressType { get; set; } = CellAddressType.FixedAddress;
 
-        public CellAddressType AddressType
-        {
-            get { return this._AddressType; }
-            set { this._AddressType = value; }
-        }
-
-        public DataCellRule Rule
-        {
-            get { return this._Rule; }
-        }
+        public DataCellRule Rule { get; } = new DataCellRule();
 
         /// <summary>
         /// A deep copy: changing the copy's rule leaves this cell unchanged.
@@ -102,44 +67,20 @@ namespace DevInfo.Lib.DI_LibProfiles.BAL
     /// </summary>
     public class Datasheet
     {
-        private string _SheetName = string.Empty;
-        private string _SRC = string.Empty;
-        private string _TP = string.Empty;
-        private string _IUS = string.Empty;
-        private Dictionary<string, DataCell> _DataCells = new Dictionary<string, DataCell>(StringComparer.OrdinalIgnoreCase);
-
         public Datasheet(string sheetName)
         {
-            this._SheetName = sheetName;
+            this.SheetName = sheetName;
         }
 
-        public string SheetName
-        {
-            get { return this._SheetName; }
-        }
+        public string SheetName { get; private set; }
 
-        public string SRC
-        {
-            get { return this._SRC; }
-            set { this._SRC = Convert.ToString(value); }
-        }
+        public string SRC { get; set; } = string.Empty;
 
-        public string TP
-        {
-            get { return this._TP; }
-            set { this._TP = Convert.ToString(value); }
-        }
+        public string TP { get; set; } = string.Empty;
 
-        public string IUS
-        {
-            get { return this._IUS; }
-            set { this._IUS = Convert.ToString(value); }
-        }
+        public string IUS { get; set; } = string.Empty;
 
-        public Dictionary<string, DataCell> DataCells
-        {
-            get { return this._DataCells; }
-        }
+        public Dictionary<string, DataCell> DataCells { get; } = new Dictionary<string, DataCell>(StringComparer.OrdinalIgnoreCase);
     }
 
     /// <summary>
@@ -150,9 +91,6 @@ namespace DevInfo.Lib.DI_LibProfiles.BAL
     public class diProfileTemplateFile
     {
         private string FileNameWPath = string.Empty;
-        private Dictionary<string, int> _AvailableSheetsName = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
-        private Dictionary<string, Datasheet> _Datasheets = new Dictionary<string, Datasheet>(StringComparer.OrdinalIgnoreCase);
-        private Dictionary<int, string> _AreaBlockIds = new Dictionary<int, string>();
 
         /// <summary>
         /// Reads the sheet names and any rules in the "Rules" sheet; a file that is not a
@@ -167,7 +105,7 @@ namespace DevInfo.Lib.DI_LibProfiles.BAL
             {
                 for (int i = 0; i < workbook.NumberOfSheets; i++)
                 {
-                    this._AvailableSheetsName[workbook.GetSheetName(i)] = i;
+                    this.AvailableSheetsName[workbook.GetSheetName(i)] = i;
                 }
 
                 ISheet rulesSheet = workbook.GetSheet(Constants.RulesSheetName);
@@ -185,40 +123,30 @@ namespace DevInfo.Lib.DI_LibProfiles.BAL
         /// <summary>
         /// Sheet name to its 0-based index in the workbook.
         /// </summary>
-        public Dictionary<string, int> AvailableSheetsName
-        {
-            get { return this._AvailableSheetsName; }
-        }
+        public Dictionary<string, int> AvailableSheetsName { get; } = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
 
         /// <summary>
         /// The data sheets that have defaults or rules, by sheet name.
         /// </summary>
-        public Dictionary<string, Datasheet> Datasheets
-        {
-            get { return this._Datasheets; }
-        }
+        public Dictionary<string, Datasheet> Datasheets { get; } = new Dictionary<string, Datasheet>(StringComparer.OrdinalIgnoreCase);
 
         /// <summary>
         /// Area NId to the Area_IDs of its child areas joined by ',' (the "Area Region" of a
         /// profile).
         /// </summary>
-        public Dictionary<int, string> AreaBlockIds
-        {
-            get { return this._AreaBlockIds; }
-            set { this._AreaBlockIds = value == null ? new Dictionary<int, string>() : value; }
-        }
+        public Dictionary<int, string> AreaBlockIds { get; set; } = new Dictionary<int, string>();
 
         /// <summary>
         /// The Datasheet of that sheet, made the first time it is asked for.
         /// </summary>
         public Datasheet CheckNCreateDataSheet(string sheetName)
         {
-            if (!this._Datasheets.ContainsKey(sheetName))
+            if (!this.Datasheets.ContainsKey(sheetName))
             {
-                this._Datasheets.Add(sheetName, new Datasheet(sheetName));
+                this.Datasheets.Add(sheetName, new Datasheet(sheetName));
             }
 
-            return this._Datasheets[sheetName];
+            return this.Datasheets[sheetName];
         }
 
         /// <summary>
@@ -234,7 +162,7 @@ namespace DevInfo.Lib.DI_LibProfiles.BAL
             if (sheet == null)
             {
                 sheet = workbook.CreateSheet(Constants.RulesSheetName);
-                this._AvailableSheetsName[Constants.RulesSheetName] = workbook.GetSheetIndex(sheet);
+                this.AvailableSheetsName[Constants.RulesSheetName] = workbook.GetSheetIndex(sheet);
             }
             else
             {
@@ -251,12 +179,12 @@ namespace DevInfo.Lib.DI_LibProfiles.BAL
 
             WriteRecord(sheet, rowIndex++, new List<string>(new string[] { Constants.StartOfMapping }));
 
-            foreach (Datasheet dataSheet in this._Datasheets.Values)
+            foreach (Datasheet dataSheet in this.Datasheets.Values)
             {
                 WriteRecord(sheet, rowIndex++, new List<string>(new string[] { Constants.SheetRecord, dataSheet.SheetName, dataSheet.SRC, dataSheet.TP, dataSheet.IUS }));
             }
 
-            foreach (Datasheet dataSheet in this._Datasheets.Values)
+            foreach (Datasheet dataSheet in this.Datasheets.Values)
             {
                 foreach (DataCell cell in dataSheet.DataCells.Values)
                 {
@@ -264,9 +192,9 @@ namespace DevInfo.Lib.DI_LibProfiles.BAL
                 }
             }
 
-            foreach (int areaNId in this._AreaBlockIds.Keys)
+            foreach (int areaNId in this.AreaBlockIds.Keys)
             {
-                WriteRecord(sheet, rowIndex++, new List<string>(new string[] { Constants.AreaBlockRecord, areaNId.ToString(), this._AreaBlockIds[areaNId] }));
+                WriteRecord(sheet, rowIndex++, new List<string>(new string[] { Constants.AreaBlockRecord, areaNId.ToString(), this.AreaBlockIds[areaNId] }));
             }
 
             using (MemoryStream memory = new MemoryStream())
@@ -352,7 +280,7 @@ namespace DevInfo.Lib.DI_LibProfiles.BAL
             for (int i = 0; i < values.Count; i++)
             {
                 ICell cell = row.CreateCell(i, CellType.String);
-                cell.SetCellValue(Convert.ToString(values[i]));
+                cell.SetCellValue(values[i] ?? string.Empty);
             }
         }
 
@@ -392,7 +320,7 @@ namespace DevInfo.Lib.DI_LibProfiles.BAL
                         int areaNId;
                         if (int.TryParse(values[1], out areaNId))
                         {
-                            this._AreaBlockIds[areaNId] = GetValue(values, 2);
+                            this.AreaBlockIds[areaNId] = GetValue(values, 2);
                         }
                         break;
                 }
