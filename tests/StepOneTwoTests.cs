@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using DevInfo.Lib.DI_LibBAL.Utility;
 using System.Windows.Forms;
 using di_Profile_Admin.Common;
 using di_Profile_Admin.Forms;
@@ -65,6 +67,53 @@ namespace Tests
             TestSupport.Click(Wizard.Step<frmSelectDatabase>(), "btnNext");
             Assert.IsType<frmMapping>(Wizard.Shown());
             Assert.Contains("IND_Census_2011", Utility.DbDatabase.SRCList);
+        }
+            [Fact]
+        public void JumpingFromStep1ToStep3WithoutDatabaseShowsSelectDatabaseAndStep2()
+        {
+            string folder = TestSupport.NewFolder();
+            Wizard.Start(folder);
+            Wizard.Choose(Wizard.Step<frmSelectFile>(), TestSupport.CopyTemplate(folder));
+            ListBox steps = (ListBox)Utility.mdi.Controls[1];
+
+            using (Dialogs dialogs = new Dialogs(DialogResult.OK))
+            {
+                steps.SelectedIndex = 2;
+                Assert.Equal(new[] { "Select Database" }, dialogs.Texts);
+            }
+            Assert.IsType<frmSelectDatabase>(Wizard.Shown());
+            Assert.Equal(1, steps.SelectedIndex);
+        }
+
+        [Fact]
+        public void CancelAsksToConfirmAndOnlyOkClosesTheProgram()
+        {
+            Wizard.Start(TestSupport.NewFolder());
+            using (Dialogs dialogs = new Dialogs(DialogResult.Cancel))
+            {
+                TestSupport.Click(Wizard.Step<frmSelectFile>(), "btnCancel");
+                Assert.Equal(new[] { "Confirm to exit" }, dialogs.Texts);
+            }
+            Assert.True(Utility.mdi.Visible);
+
+            using (Dialogs dialogs = new Dialogs(DialogResult.OK))
+            {
+                TestSupport.Click(Wizard.Step<frmSelectFile>(), "btnCancel");
+            }
+            Assert.False(Utility.mdi.Visible);
+        }
+
+        [Fact]
+        public void MessagesAndStepTitlesComeFromTheLanguageFile()
+        {
+            DILanguage.Open(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Language", "English.xml"));
+            LanguageStrings.SelectArea = LanguageStrings.SelectDatabase = string.Empty;
+            LanguageStrings.UpdateStringsFrmLanguageFile();
+
+            Assert.Equal("Select area", LanguageStrings.SelectArea);
+            Assert.Equal("Select Database", LanguageStrings.SelectDatabase);
+            Assert.Equal("Step 5 - Process", DILanguage.GetLanguageString("DIPROFILES_STEP5"));
+            Assert.Equal(string.Empty, DILanguage.GetLanguageString("NO_SUCH_KEY"));
         }
     }
 }

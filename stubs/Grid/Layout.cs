@@ -1,7 +1,5 @@
 // Stand-in for the third-party grid library (Infragistics UltraWinGrid): layout, bands, columns, enums and event types.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.ComponentModel;
 using Infragistics.Win;
 
@@ -122,7 +120,8 @@ namespace Infragistics.Win.UltraWinGrid
         {
             Override = new UltraGridOverride { Grid = grid };
             GroupByBox = new GroupByBox();
-            Bands = new BandsCollection(new UltraGridBand(grid));
+            Bands = new BandsCollection();
+            Bands.List.Add(new UltraGridBand(grid));
         }
 
         public UltraGridOverride Override { get; private set; }
@@ -140,29 +139,11 @@ namespace Infragistics.Win.UltraWinGrid
         public ViewStyleBand ViewStyleBand { get; set; }
     }
 
-    public class BandsCollection
+    /// <summary>
+    /// The grid's bands; it has one, index 0.
+    /// </summary>
+    public class BandsCollection : ListCollection<UltraGridBand>
     {
-        private readonly UltraGridBand band;
-
-        internal BandsCollection(UltraGridBand band)
-        {
-            this.band = band;
-        }
-
-        /// <summary>
-        /// The grid has a single band, index 0.
-        /// </summary>
-        public UltraGridBand this[int index]
-        {
-            get
-            {
-                if (index != 0)
-                {
-                    throw new ArgumentOutOfRangeException("index");
-                }
-                return band;
-            }
-        }
     }
 
     /// <summary>
@@ -269,46 +250,14 @@ namespace Infragistics.Win.UltraWinGrid
         }
     }
 
-    public class ColumnsCollection : IEnumerable<UltraGridColumn>
+    public class ColumnsCollection : ListCollection<UltraGridColumn>
     {
-        internal readonly List<UltraGridColumn> List = new List<UltraGridColumn>();
-
-        public int Count
-        {
-            get { return List.Count; }
-        }
-
-        public UltraGridColumn this[int index]
-        {
-            get { return List[index]; }
-        }
-
         /// <summary>
         /// The column with this key, or null.
         /// </summary>
         public UltraGridColumn this[string key]
         {
-            get
-            {
-                foreach (UltraGridColumn column in List)
-                {
-                    if (string.Equals(column.Key, key, StringComparison.OrdinalIgnoreCase))
-                    {
-                        return column;
-                    }
-                }
-                return null;
-            }
-        }
-
-        public IEnumerator<UltraGridColumn> GetEnumerator()
-        {
-            return List.GetEnumerator();
-        }
-
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return List.GetEnumerator();
+            get { return List.Find(c => string.Equals(c.Key, key, StringComparison.OrdinalIgnoreCase)); }
         }
     }
 }

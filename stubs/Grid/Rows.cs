@@ -1,7 +1,5 @@
 // Stand-in for the third-party grid library (Infragistics UltraWinGrid): rows and cells over the bound DataTable.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.Data;
 using Infragistics.Win;
 
@@ -112,79 +110,21 @@ namespace Infragistics.Win.UltraWinGrid
         public CellsCollection Cells { get; private set; }
     }
 
-    public class CellsCollection : IEnumerable<UltraGridCell>
+    public class CellsCollection : ListCollection<UltraGridCell>
     {
-        internal readonly List<UltraGridCell> List = new List<UltraGridCell>();
-
-        public int Count
-        {
-            get { return List.Count; }
-        }
-
-        public UltraGridCell this[int index]
-        {
-            get { return List[index]; }
-        }
-
         /// <summary>
         /// The cell of the column with this key, or null.
         /// </summary>
         public UltraGridCell this[string key]
         {
-            get
-            {
-                foreach (UltraGridCell cell in List)
-                {
-                    if (string.Equals(cell.Column.Key, key, StringComparison.OrdinalIgnoreCase))
-                    {
-                        return cell;
-                    }
-                }
-                return null;
-            }
-        }
-
-        public IEnumerator<UltraGridCell> GetEnumerator()
-        {
-            return List.GetEnumerator();
-        }
-
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return List.GetEnumerator();
+            get { return List.Find(c => string.Equals(c.Column.Key, key, StringComparison.OrdinalIgnoreCase)); }
         }
     }
 
     /// <summary>
     /// The rows of the bound table (the template add-row is not among them).
     /// </summary>
-    public class RowsCollection : IEnumerable<UltraGridRow>
+    public class RowsCollection : ListCollection<UltraGridRow>
     {
-        private readonly List<UltraGridRow> list;
-
-        internal RowsCollection(List<UltraGridRow> list)
-        {
-            this.list = list;
-        }
-
-        public int Count
-        {
-            get { return list.Count; }
-        }
-
-        public UltraGridRow this[int index]
-        {
-            get { return list[index]; }
-        }
-
-        public IEnumerator<UltraGridRow> GetEnumerator()
-        {
-            return list.GetEnumerator();
-        }
-
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return list.GetEnumerator();
-        }
     }
 }

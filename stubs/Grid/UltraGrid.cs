@@ -17,14 +17,13 @@ namespace Infragistics.Win.UltraWinGrid
     public class UltraGrid : UserControl, ISupportInitialize
     {
         private readonly DataGridView view;
-        private readonly List<UltraGridRow> rows = new List<UltraGridRow>();
+        private readonly List<UltraGridRow> rows;
         private readonly ComboBox listEditor;
         private readonly ComboBox textListEditor;
         private readonly TextBox textEditor;
         private readonly CellButton cellButton;
         private UltraGridRow templateRow;
         private DataTable table;
-        private object dataSource;
         private Control editor;
         private UltraGridCell editCell;
         private string startText;
@@ -33,7 +32,8 @@ namespace Infragistics.Win.UltraWinGrid
         public UltraGrid()
         {
             DisplayLayout = new UltraGridLayout(this);
-            Rows = new RowsCollection(rows);
+            Rows = new RowsCollection();
+            rows = Rows.List;
 
             view = new DataGridView();
             view.Dock = DockStyle.Fill;
@@ -56,7 +56,14 @@ namespace Infragistics.Win.UltraWinGrid
 
             textListEditor = new ComboBox();
             textListEditor.DropDownStyle = ComboBoxStyle.DropDown;
-            textListEditor.SelectionChangeCommitted += (s, e) => EndEdit(true, true);
+            textListEditor.SelectionChangeCommitted += (s, e) =>
+            {
+                if (textListEditor.SelectedItem != null)
+                {
+                    textListEditor.Text = textListEditor.SelectedItem.ToString();
+                }
+                EndEdit(true, true);
+            };
 
             textEditor = new TextBox();
 
@@ -97,12 +104,8 @@ namespace Infragistics.Win.UltraWinGrid
         /// </summary>
         public object DataSource
         {
-            get { return dataSource; }
-            set
-            {
-                dataSource = value;
-                Bind(value as DataTable);
-            }
+            get { return table; }
+            set { Bind(value as DataTable); }
         }
 
         public void BeginInit()
@@ -132,8 +135,6 @@ namespace Infragistics.Win.UltraWinGrid
             if (table != null)
             {
                 table.RowChanged -= Table_Changed;
-                table.RowDeleted -= Table_Changed;
-                table.TableCleared -= Table_Cleared;
             }
             table = newTable;
             ActiveCell = null;
@@ -156,8 +157,6 @@ namespace Infragistics.Win.UltraWinGrid
                     columns.Add(column);
                 }
                 table.RowChanged += Table_Changed;
-                table.RowDeleted += Table_Changed;
-                table.TableCleared += Table_Cleared;
             }
             BuildViewColumns();
         }
@@ -187,12 +186,10 @@ namespace Infragistics.Win.UltraWinGrid
             RefreshRows(true);
         }
 
+        /// <summary>
+        /// Rows added or values written by code show at once.
+        /// </summary>
         private void Table_Changed(object sender, DataRowChangeEventArgs e)
-        {
-            RefreshRows(false);
-        }
-
-        private void Table_Cleared(object sender, DataTableClearEventArgs e)
         {
             RefreshRows(false);
         }

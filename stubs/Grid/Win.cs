@@ -64,25 +64,41 @@ namespace Infragistics.Win
     }
 
     /// <summary>
-    /// The items of a value list.
+    /// A list read by index and enumerated; the owner fills it.
     /// </summary>
-    public class ValueListItemsCollection : IEnumerable<ValueListItem>
+    public class ListCollection<T> : IEnumerable<T>
     {
-        private readonly List<ValueListItem> items = new List<ValueListItem>();
+        internal readonly List<T> List = new List<T>();
 
         public int Count
         {
-            get { return items.Count; }
+            get { return List.Count; }
         }
 
-        public ValueListItem this[int index]
+        public T this[int index]
         {
-            get { return items[index]; }
+            get { return List[index]; }
         }
 
+        public IEnumerator<T> GetEnumerator()
+        {
+            return List.GetEnumerator();
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return List.GetEnumerator();
+        }
+    }
+
+    /// <summary>
+    /// The items of a value list.
+    /// </summary>
+    public class ValueListItemsCollection : ListCollection<ValueListItem>
+    {
         public ValueListItem Add(ValueListItem item)
         {
-            items.Add(item);
+            List.Add(item);
             return item;
         }
 
@@ -101,17 +117,7 @@ namespace Infragistics.Win
 
         public void Clear()
         {
-            items.Clear();
-        }
-
-        public IEnumerator<ValueListItem> GetEnumerator()
-        {
-            return items.GetEnumerator();
-        }
-
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return items.GetEnumerator();
+            List.Clear();
         }
     }
 
@@ -148,14 +154,7 @@ namespace Infragistics.Win
         internal ValueListItem FindByDataValue(object value)
         {
             string text = Convert.ToString(value);
-            foreach (ValueListItem item in ValueListItems)
-            {
-                if (Convert.ToString(item.DataValue) == text)
-                {
-                    return item;
-                }
-            }
-            return null;
+            return ValueListItems.List.Find(item => Convert.ToString(item.DataValue) == text);
         }
 
         /// <summary>
@@ -163,14 +162,7 @@ namespace Infragistics.Win
         /// </summary>
         internal ValueListItem FindByDisplayText(string text)
         {
-            foreach (ValueListItem item in ValueListItems)
-            {
-                if (string.Equals(item.DisplayText ?? string.Empty, text ?? string.Empty, StringComparison.CurrentCultureIgnoreCase))
-                {
-                    return item;
-                }
-            }
-            return null;
+            return ValueListItems.List.Find(item => string.Equals(item.DisplayText ?? string.Empty, text ?? string.Empty, StringComparison.CurrentCultureIgnoreCase));
         }
     }
 }
