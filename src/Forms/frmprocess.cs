@@ -131,6 +131,7 @@ namespace di_Profile_Admin.Forms
             }
             else if (e.ProgressPercentage == 0)
             {
+                CurrentProfilePath = Convert.ToString(e.UserState);
                 RefreshListView();
             }
             else
@@ -329,10 +330,9 @@ namespace di_Profile_Admin.Forms
         /// </summary>
         private void ExlDashboard_profileGenerated(string ProfilePath)
         {
-            CurrentProfilePath = ProfilePath;
-            // The path is handed over through a field. If two paths arrive before the UI runs
-            // RefreshListView, only the latest one is listed.
-            this.Worker.ReportProgress(0);       
+            // The path travels with the report, so paths that arrive before the UI runs
+            // RefreshListView are each listed.
+            this.Worker.ReportProgress(0, ProfilePath);       
         }
 
         private void RefreshListView()

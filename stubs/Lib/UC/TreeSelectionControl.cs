@@ -131,12 +131,11 @@ namespace DevInfo.UC.DI_UCTreeSelectionControl
         }
 
         /// <summary>
-        /// Loads the database's areas as a tree by parent, replacing the tree shown, and ticks the
-        /// areas of UserPrefences.
+        /// Loads the database's areas as a tree by parent, replacing the tree shown and its ticks.
         /// </summary>
         public void LoadTreeSelectionControl(DIConnection connection, DIQueries queries, string languageFile, string tempFolder)
         {
-            this.StoreTicks();
+            this._UserPrefences.UserSelection.AreaNIds = string.Empty;
             this.TempFolderPath = tempFolder;
             DataTable areas = connection.ExecuteDataTable("SELECT Area_NId, Area_Parent_NId, Area_ID, Area_Name, Area_Level FROM Area ORDER BY Area_ID");
             Dictionary<string, TreeNode> nodes = new Dictionary<string, TreeNode>();
