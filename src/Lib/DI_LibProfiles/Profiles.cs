@@ -569,9 +569,9 @@ namespace DevInfo.Lib.DI_LibProfiles
             }
 
             match = RowReference.Match(condition);
-            if (match.Success && RulesHelper.ParseAddress(match.Groups[1].Value + "1", out referenceColumn, out referenceRow))
+            if (match.Success)
             {
-                return this.GetCellText(sheet, row, referenceColumn);
+                return this.GetCellText(sheet, row, NPOI.SS.Util.CellReference.ConvertColStringToIndex(match.Groups[1].Value));
             }
 
             string address = condition.Substring(1);

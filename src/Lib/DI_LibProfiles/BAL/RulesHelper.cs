@@ -1,5 +1,5 @@
 using System;
-using System.Text;
+using NPOI.SS.Util;
 
 namespace DevInfo.Lib.DI_LibProfiles.BAL
 {
@@ -78,7 +78,7 @@ namespace DevInfo.Lib.DI_LibProfiles.BAL
                 return string.Empty;
             }
 
-            string letters = GetColumnLetters(Math.Max(0, column + columnShift));
+            string letters = CellReference.ConvertNumToColString(Math.Max(0, column + columnShift));
             string number = (Math.Max(0, row + rowShift) + 1).ToString();
             return rowForm ? letters + "$" + number + "*" : letters + "*" + number;
         }
@@ -103,36 +103,13 @@ namespace DevInfo.Lib.DI_LibProfiles.BAL
 
             if (letters > 0 && letters <= 3 && letters < value.Length && int.TryParse(value.Substring(letters), out row) && row > 0)
             {
-                column = 0;
-                for (int i = 0; i < letters; i++)
-                {
-                    column = column * 26 + (value[i] - 'A' + 1);
-                }
-                column = column - 1;
+                column = CellReference.ConvertColStringToIndex(value.Substring(0, letters));
                 row = row - 1;
                 return true;
             }
 
             row = -1;
             return false;
-        }
-
-        /// <summary>
-        /// The letters of a 0-based column: 0 gives "A", 27 gives "AB".
-        /// </summary>
-        internal static string GetColumnLetters(int column)
-        {
-            StringBuilder letters = new StringBuilder();
-            int value = column + 1;
-
-            while (value > 0)
-            {
-                int remainder = (value - 1) % 26;
-                letters.Insert(0, (char)('A' + remainder));
-                value = (value - 1) / 26;
-            }
-
-            return letters.ToString();
         }
 
         private static RulesElementInfoList CreateWhereClauseElementsList()
