@@ -69,6 +69,17 @@ namespace Tests
             row["Column3"] = column3;
         }
 
+        /// <summary>
+        /// A where-clause row of the grid filled cell by cell, as a user fills it.
+        /// </summary>
+        private static void Fill(UltraGridRow row, WhereClauseElementsType type, string column1, string column2, string column3)
+        {
+            row.Cells["Element"].Value = ((int)type).ToString();
+            row.Cells["Column1"].Value = column1;
+            row.Cells["Column2"].Value = column2;
+            row.Cells["Column3"].Value = column3;
+        }
+
         private static string Describe(DataCell cell)
         {
             List<string> parts = new List<string> { cell.CellAddress, cell.AddressType.ToString(), string.Join(",", cell.Rule.DataElements) };
@@ -91,9 +102,9 @@ namespace Tests
             frmMappingWindow window = Open(step, "Population!$B$4");
             Pick(window, "CmbAddressType", "Dynamic cells vertically");
             Tick(window, "Data value");
-            DataTable rows = (DataTable)Grid(window).DataSource;
-            Fill(rows.Rows[0], IUS, "Population", "Number", "Total");
-            Fill(rows.Rows.Add(), TP, "Hardcoded", "2005", "");
+            // The row that is active when the window opens, then a second row.
+            Fill(Grid(window).ActiveRow, IUS, "Population", "Number", "Total");
+            Fill(((DataTable)Grid(window).DataSource).Rows.Add(), TP, "Hardcoded", "2005", "");
             TestSupport.Click(window, "btnOK");
         }
 
@@ -181,7 +192,7 @@ namespace Tests
             DataTable rows = (DataTable)grid.DataSource;
 
             // A row without element counts as Source: its cells can be entered.
-            UltraGridRow empty = grid.Rows[0];
+            UltraGridRow empty = grid.ActiveRow;
             foreach (string column in new[] { "Column1", "Column2", "Column3" })
             {
                 TestSupport.Call(window, "WhereClauseGrid_BeforeCellActivate", grid, new CancelableCellEventArgs(empty.Cells[column]));

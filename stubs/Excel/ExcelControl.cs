@@ -20,7 +20,7 @@ namespace DevInfo.UC.DI_UCExcelControl
     /// </summary>
     public class ExcelControl : UserControl
     {
-        private DataGridView Grid = new DataGridView();
+        private DataGridView Grid = new SheetGrid();
         private TabControl SheetTabs = new TabControl();
         private IWorkbook Workbook;
         private string _ExcelFileName;
@@ -339,6 +339,23 @@ namespace DevInfo.UC.DI_UCExcelControl
             if (e.Button == MouseButtons.Right && e.RowIndex >= 0 && e.ColumnIndex >= 0 && !Grid[e.ColumnIndex, e.RowIndex].Selected)
             {
                 Grid.CurrentCell = Grid[e.ColumnIndex, e.RowIndex];
+            }
+        }
+
+        /// <summary>
+        /// A right-click inside the selection keeps the selection for the context menu (Mono's grid
+        /// would otherwise select the clicked cell alone).
+        /// </summary>
+        private class SheetGrid : DataGridView
+        {
+            protected override void OnMouseDown(MouseEventArgs e)
+            {
+                HitTestInfo hit = HitTest(e.X, e.Y);
+                if (e.Button == MouseButtons.Right && hit.RowIndex >= 0 && hit.ColumnIndex >= 0 && this[hit.ColumnIndex, hit.RowIndex].Selected)
+                {
+                    return;
+                }
+                base.OnMouseDown(e);
             }
         }
     }

@@ -54,7 +54,7 @@ namespace Infragistics.Win.UltraWinGrid
     }
 
     /// <summary>
-    /// Settings for rows and cells. Only AllowAddNew has an effect (the template row).
+    /// Settings for rows and cells. Only AllowAddNew (the template row) and ActiveRowAppearance's colours have an effect.
     /// </summary>
     public class UltraGridOverride
     {
@@ -165,7 +165,7 @@ namespace Infragistics.Win.UltraWinGrid
         public ColumnsCollection Columns { get; private set; }
 
         /// <summary>
-        /// Appends an empty row to the bound table.
+        /// Appends an empty row to the bound table; it becomes the active row.
         /// </summary>
         public UltraGridRow AddNew()
         {

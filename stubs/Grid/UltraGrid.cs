@@ -100,6 +100,12 @@ namespace Infragistics.Win.UltraWinGrid
         public UltraGridCell ActiveCell { get; private set; }
 
         /// <summary>
+        /// The row that AddNew added or that a cell was last entered in: the grid's current row,
+        /// shown in the ActiveRowAppearance colours.
+        /// </summary>
+        public UltraGridRow ActiveRow { get; private set; }
+
+        /// <summary>
         /// A DataTable. Setting it replaces all rows; columns with the same names keep their settings.
         /// </summary>
         public object DataSource
@@ -138,6 +144,7 @@ namespace Infragistics.Win.UltraWinGrid
             }
             table = newTable;
             ActiveCell = null;
+            ActiveRow = null;
             rows.Clear();
             templateRow = null;
 
@@ -266,6 +273,10 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 templateRow = null;
             }
+            if (ActiveRow != templateRow && !rows.Contains(ActiveRow))
+            {
+                ActiveRow = null;
+            }
 
             int count = rows.Count + (templateRow != null ? 1 : 0);
             if (rebuild || view.Rows.Count != count)
@@ -277,14 +288,24 @@ namespace Infragistics.Win.UltraWinGrid
                     view.Rows.Add(count);
                 }
             }
+            Appearance active = DisplayLayout.Override.ActiveRowAppearance;
             for (int i = 0; i < view.Rows.Count; i++)
             {
                 UltraGridRow row = RowAt(i);
-                view.Rows[i].DefaultCellStyle.BackColor = row == templateRow ? SystemColors.ControlLight : SystemColors.Window;
+                DataGridViewCellStyle style = view.Rows[i].DefaultCellStyle;
+                bool highlighted = row == ActiveRow && active != null;
+                style.BackColor = highlighted ? active.BackColor : row == templateRow ? SystemColors.ControlLight : SystemColors.Window;
+                style.ForeColor = highlighted ? active.ForeColor : Color.Empty;
                 for (int c = 0; c < view.Columns.Count; c++)
                 {
                     view.Rows[i].Cells[c].Value = CellAt(row, c).Text;
                 }
+            }
+            int activeRow = ActiveRow == null ? -1 : ViewRowOf(ActiveRow);
+            if (activeRow >= 0 && activeRow < view.Rows.Count && view.Columns.Count > 0
+                && (view.CurrentCell == null || view.CurrentCell.RowIndex != activeRow))
+            {
+                view.CurrentCell = view.Rows[activeRow].Cells[0];
             }
         }
 
@@ -313,7 +334,7 @@ namespace Infragistics.Win.UltraWinGrid
         }
 
         /// <summary>
-        /// Appends an empty row to the bound table.
+        /// Appends an empty row to the bound table; it becomes the active row.
         /// </summary>
         internal UltraGridRow AddNewRow()
         {
@@ -323,7 +344,9 @@ namespace Infragistics.Win.UltraWinGrid
             }
             DataRow dataRow = table.NewRow();
             table.Rows.Add(dataRow);
-            return rows.Find(r => r.DataRow == dataRow);
+            ActiveRow = rows.Find(r => r.DataRow == dataRow);
+            RefreshRows(false);
+            return ActiveRow;
         }
 
         /// <summary>
@@ -407,6 +430,8 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 return false;
             }
+            ActiveRow = row;
+            RefreshRows(false);
             if (view.CurrentCell == null || view.CurrentCell.RowIndex != viewRow || view.CurrentCell.ColumnIndex != viewColumn)
             {
                 view.CurrentCell = view.Rows[viewRow].Cells[viewColumn];
