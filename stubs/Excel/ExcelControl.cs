@@ -48,7 +48,6 @@ namespace DevInfo.UC.DI_UCExcelControl
             Grid.BackgroundColor = Color.White;
             Grid.CellDoubleClick += Grid_CellDoubleClick;
             Grid.CurrentCellChanged += Grid_CurrentCellChanged;
-            Grid.CellMouseDown += Grid_CellMouseDown;
             SheetTabs.Dock = DockStyle.Bottom;
             SheetTabs.Alignment = TabAlignment.Bottom;
             SheetTabs.Height = 26;
@@ -332,27 +331,20 @@ namespace DevInfo.UC.DI_UCExcelControl
         }
 
         /// <summary>
-        /// A right-click on a cell outside the selection selects that cell first.
-        /// </summary>
-        private void Grid_CellMouseDown(object sender, DataGridViewCellMouseEventArgs e)
-        {
-            if (e.Button == MouseButtons.Right && e.RowIndex >= 0 && e.ColumnIndex >= 0 && !Grid[e.ColumnIndex, e.RowIndex].Selected)
-            {
-                Grid.CurrentCell = Grid[e.ColumnIndex, e.RowIndex];
-            }
-        }
-
-        /// <summary>
-        /// A right-click inside the selection keeps the selection for the context menu (Mono's grid
-        /// would otherwise select the clicked cell alone).
+        /// A right-click on a cell outside the selection selects that cell first; inside it, the
+        /// selection stays for the context menu (Mono's grid would select the clicked cell alone).
         /// </summary>
         private class SheetGrid : DataGridView
         {
             protected override void OnMouseDown(MouseEventArgs e)
             {
                 HitTestInfo hit = HitTest(e.X, e.Y);
-                if (e.Button == MouseButtons.Right && hit.RowIndex >= 0 && hit.ColumnIndex >= 0 && this[hit.ColumnIndex, hit.RowIndex].Selected)
+                if (e.Button == MouseButtons.Right && hit.RowIndex >= 0 && hit.ColumnIndex >= 0)
                 {
+                    if (!this[hit.ColumnIndex, hit.RowIndex].Selected)
+                    {
+                        CurrentCell = this[hit.ColumnIndex, hit.RowIndex];
+                    }
                     return;
                 }
                 base.OnMouseDown(e);

@@ -273,10 +273,6 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 templateRow = null;
             }
-            if (ActiveRow != templateRow && !rows.Contains(ActiveRow))
-            {
-                ActiveRow = null;
-            }
 
             int count = rows.Count + (templateRow != null ? 1 : 0);
             if (rebuild || view.Rows.Count != count)
