@@ -78,8 +78,8 @@ namespace di_Profile_Admin
                 {
                 }
 
-                // If the temp folder cannot be created, startup continues anyway. Later copies
-                // into it through CopyToTemp will then throw.
+                // If the temp folder cannot be created, the cause is shown and startup continues.
+                // Later copies into it through CopyToTemp will then throw.
                 try
                 {
                     if (!Directory.Exists(Utility.TempFolderPath))
@@ -87,8 +87,9 @@ namespace di_Profile_Admin
                         Directory.CreateDirectory(Utility.TempFolderPath);
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    LanguageStrings.ShowErrorMessageBox(ex);
                 }
 
                 Application.Run(Utility.mdi);

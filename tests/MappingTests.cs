@@ -102,9 +102,9 @@ namespace Tests
             frmMappingWindow window = Open(step, "Population!$B$4");
             Pick(window, "CmbAddressType", "Dynamic cells vertically");
             Tick(window, "Data value");
-            // The row that is active when the window opens, then a second row.
+            // The row that is active when the window opens (the grid holds it until OK), then a second row.
             Fill(Grid(window).ActiveRow, IUS, "Population", "Number", "Total");
-            Fill(((DataTable)Grid(window).DataSource).Rows.Add(), TP, "Hardcoded", "2005", "");
+            Fill(Grid(window).DisplayLayout.Bands[0].AddNew(), TP, "Hardcoded", "2005", "");
             TestSupport.Click(window, "btnOK");
         }
 
@@ -203,7 +203,7 @@ namespace Tests
 
             using (Dialogs dialogs = new Dialogs(DialogResult.OK))
             {
-                Fill(rows.Rows[0], TP, "Hardcoded", "2005", "");
+                Fill(empty, TP, "Hardcoded", "2005", "");
                 TestSupport.Click(window, "btnOK");
                 Assert.Equal(new[] { "Invalid value" }, dialogs.Texts);
                 Assert.Empty(Sheet(step).DataCells);
@@ -263,6 +263,15 @@ namespace Tests
             Assert.Equal("IND_Survey_2015", saved.Datasheets["Population"].SRC);
             Assert.Equal(B4Rule, Describe(saved.Datasheets["Population"].DataCells["B4"]));
 
+            // With the original workbook open elsewhere, Finish says so and the program stays.
+            using (System.IO.FileStream held = System.IO.File.OpenRead(template))
+            using (Dialogs dialogs = new Dialogs(DialogResult.OK))
+            {
+                TestSupport.Click(step, "btnFinish");
+                Assert.Equal(new[] { "File in use" }, dialogs.Texts);
+            }
+            Assert.True(Utility.mdi.Visible);
+
             TestSupport.Click(step, "btnFinish");
             Assert.False(Utility.mdi.Visible);
         }
@@ -277,24 +286,28 @@ namespace Tests
             {
                 "TP|All|| = TPA", "TP|Hardcoded|2005| = TPH_2005", "TP|Range|2005|2015 = TR_2005-2015",
                 "TP|All Except|2010| = TPAE_2010", "TP|Most Recent|2| = MRT_2", "TP|Fixed address|B3| = $B3",
-                "TP|Dynamic|Row|A$4* = A$4*", "TP|Dynamic|Column|B*3 = B*3",
+                "TP|Dynamic|Row|A$4* = A$4*", "TP|Dynamic|Column|B*3 = B*3", "TP|Most Recent|| = MRT",
                 "Area|IND012 - North|| = IND012", "Area|Area Region|| = Area Region", "AreaLevel|State|| = State",
                 "SRC|IND_Census_2011|| = IND_Census_2011", "IUS|Literacy rate|Percent|Female = I_LIT~U_PCT~S_FEM",
                 "Indicator|Literacy rate|| = I_LIT", "Unit|Percent|| = U_PCT", "Subgroup|Female|| = S_FEM",
                 "SRCPart1|IND|| = IND", "SRCPart2|Survey|| = Survey", "SRCPart3|2015|| = 2015",
             };
             DataTable table = Conditions(cases);
+            DataTable reloaded = WhereClauseGridRowManager.GetWhereClauseTable();
             for (int i = 0; i < cases.Length; i++)
             {
                 WhereClauseElementsType type = (WhereClauseElementsType)int.Parse((string)table.Rows[i]["Element"]);
-                DataRow back = table.NewRow();
+                DataRow back = reloaded.Rows.Add();
                 WhereClauseElementInfo info = new WhereClauseElementInfo { ElementType = type, Condition = (string)table.Rows[i]["Condition"] };
                 WhereClauseGridRowManagerFactory.CreateInstance(type).ProcessDataRow(info, back);
                 Assert.Equal(cases[i], type + "|" + back["Column1"] + "|" + back["Column2"] + "|" + back["Column3"] + " = " + info.Condition);
             }
+            // The read-back rows, with the element that ProcessDataRow set, give the same conditions again.
+            WhereClauseGridRowManager.SetConditionColumn(reloaded);
+            Assert.Equal(table.Rows.Cast<DataRow>().Select(row => row["Condition"]), reloaded.Rows.Cast<DataRow>().Select(row => row["Condition"]));
 
             // Rows the grid writes otherwise (an area's bare ID), or leaves incomplete: OK refuses an empty condition.
-            string[] writeOnly = { "Area|IND040|| = IND040", "TP|Most Recent|| = MRT", "TP|Range|2005| = ", "AreaLevel|Province|| = ", "Unit|Litre|| = " };
+            string[] writeOnly = { "Area|IND040|| = IND040", "TP|Range|2005| = ", "AreaLevel|Province|| = ", "Unit|Litre|| = " };
             table = Conditions(writeOnly);
             for (int i = 0; i < writeOnly.Length; i++)
             {

@@ -313,6 +313,18 @@ namespace Tests
             Assert.Equal(Value(database, PopSql + In("2005")), Text(Open(north), "Population", "B4"));
             Assert.True(Utility.IsProcessCompleted);
             Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), form => form is DevInfo.UC.DI_UCProgessControl.ProgressFrom && form.Visible);
+
+            // The window activated again (the user came back to it) neither asks again nor clears the list;
+            // the step shown again does ask.
+            using (Dialogs dialogs = new Dialogs(DialogResult.Cancel))
+            {
+                TestSupport.Call(Utility.mdi, "OnActivated", EventArgs.Empty);
+                Assert.Empty(dialogs.Texts);
+                Assert.Equal(2, Wizard.Step<frmProcess>().lstFile.Items.Count);
+                TestSupport.Click(Wizard.Step<frmProcess>(), "btnPrevious");
+                TestSupport.Click(Wizard.Step<frmArea1>(), "btnNext");
+                Assert.Single(dialogs.Texts);
+            }
         }
 
         [Fact]

@@ -30,7 +30,7 @@ namespace Tests
         }
 
         [Fact]
-        public void NextWithoutFileOrWithoutLayoutSheetStaysOnStep1WithItsMessage()
+        public void NextWithoutFileWithoutLayoutSheetOrWithTheFileInUseStaysOnStep1WithItsMessage()
         {
             string folder = TestSupport.NewFolder();
             string noLayout = Path.Combine(folder, "nolayout.xls");
@@ -45,6 +45,16 @@ namespace Tests
                 Wizard.Choose(Wizard.Step<frmSelectFile>(), noLayout);
                 TestSupport.Click(Wizard.Step<frmSelectFile>(), "btnNext");
                 Assert.Equal(new[] { "Select file", "Invalid file format" }, dialogs.Texts);
+            }
+
+            // Open elsewhere, the template cannot get its Rules sheet.
+            string template = TestSupport.CopyTemplate(folder);
+            using (FileStream held = File.OpenRead(template))
+            using (Dialogs dialogs = new Dialogs(DialogResult.OK))
+            {
+                Wizard.Choose(Wizard.Step<frmSelectFile>(), template);
+                TestSupport.Click(Wizard.Step<frmSelectFile>(), "btnNext");
+                Assert.Equal(new[] { "Invalid file format" }, dialogs.Texts);
             }
             Assert.IsType<frmSelectFile>(Wizard.Shown());
             Assert.Empty(Utility.SourceFiles);

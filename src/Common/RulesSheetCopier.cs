@@ -15,7 +15,7 @@ namespace di_Profile_Admin.Common
     {
         /// <summary>
         /// Adds a "Rules" sheet only if none exists, then saves. The file is saved even when
-        /// nothing was added. Errors are swallowed, and the caller learns nothing from them.
+        /// nothing was added. Errors go on to the caller.
         /// </summary>
         public void CreateRulesSheet(string fileNameWPath)
         {
@@ -54,7 +54,7 @@ namespace di_Profile_Admin.Common
             {
                 #region Handle Exception
 
-                return;
+                throw;
 
                 #endregion
             }
@@ -159,6 +159,8 @@ namespace di_Profile_Admin.Common
             }
             catch (Exception)
             {
+                // The caller tells the user that the file is in use.
+                throw;
             }
             finally
             {

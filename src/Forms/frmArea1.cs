@@ -148,13 +148,13 @@ namespace di_Profile_Admin.Forms
                     x.Serialize(sw, areaTreeSelectionControl.UserPrefences);
                     XmlDocument doc = new XmlDocument();
                     // The serialized text is reparsed into an XmlDocument before it is written. A
-                    // failure anywhere in this block is swallowed, so nothing is saved and the
-                    // user gets no message.
+                    // failure anywhere in this block is shown to the user.
                     doc.LoadXml(sb.ToString());
                     doc.Save(sfdSerilize.FileName);
                 }
-                catch
+                catch (Exception ex)
                 {
+                    Common.LanguageStrings.ShowErrorMessageBox(ex);
                 }
             }
         }
@@ -172,9 +172,11 @@ namespace di_Profile_Admin.Forms
                    // The file must hold a serialized UserPreference. Any read or format error ends
                    // in the ERR_OPEN message and leaves the current selection unchanged.
                    XmlSerializer x = new XmlSerializer(typeof(DIUserPreference));
-                   TextReader tr = new StreamReader(ofdDeserializeSelection.FileName);
-                   areaTreeSelectionControl.UserPrefences = (DIUserPreference)(DIUserPreference)x.Deserialize(tr);
-                   tr.Close();
+                   using (TextReader tr = new StreamReader(ofdDeserializeSelection.FileName))
+                   {
+                       areaTreeSelectionControl.UserPrefences = (DIUserPreference)(DIUserPreference)x.Deserialize(tr);
+                       tr.Close();
+                   }
                 
                 }
                 catch (Exception)

@@ -652,6 +652,11 @@ namespace di_Profile_Admin.Forms
                 this.Cursor = Cursors.Default;
                 LanguageStrings.ShowErrorMessageBox(ex);
             }
+            finally
+            {
+                frmPreviewArea.Dispose();
+                frmPreview.Dispose();
+            }
 
             this.Cursor = Cursors.Default;
         }

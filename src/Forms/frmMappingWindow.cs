@@ -617,6 +617,9 @@ namespace di_Profile_Admin.Forms
                 //Check whether where clause is valid
                 if (!IsInvalidRule)
                 {
+                    // The grid holds edits and new rows until UpdateData (UpdateMode.OnUpdate), so
+                    // they are committed to the table before it is read.
+                    this.WhereClauseGrid.UpdateData();
                     DataTable table = (DataTable)WhereClauseGrid.DataSource;
                     //Accepting changes because whenever  we update rows is the grid they marked added
                     table.AcceptChanges();
@@ -941,7 +944,8 @@ namespace di_Profile_Admin.Forms
             {
                 if (Utility.AddressTypes[one] == SelectedDataCell.AddressType)
                 {
-                    CmbAddressType.Text = one;
+                    // CellReference is listed under the cell address (see FillAddressTypeCombo).
+                    CmbAddressType.Text = SelectedDataCell.AddressType == CellAddressType.CellReference ? CellAddress : one;
                 }
             }
 

@@ -28,6 +28,7 @@ namespace di_Profile_Admin.Forms
         string CurrentProfilePath = string.Empty;
         private string ProfileText = string.Empty;
         private string DataSheetText = string.Empty;
+        private bool IsProfileProcessStarted = false;
         #endregion
 
        
@@ -48,13 +49,29 @@ namespace di_Profile_Admin.Forms
 
         private void frmProcess_Activated(object sender, EventArgs e)
         {
+            // Activated fires each time the form regains focus (a dialog closed, the user came back
+            // from another window), so only the first activation after the step is shown clears
+            // the file list, asks for the folder and generates.
+            if (IsProfileProcessStarted)
+            {
+                return;
+            }
+            IsProfileProcessStarted = true;
             this.Cursor = Cursors.WaitCursor;
             this.lstFile.Items.Clear();
             this.lstFile.Refresh();
-            // Activated fires each time the form regains focus, so the folder prompt and a new
-            // generation run follow each activation and the file list is cleared first.
             ProcessProfileFiles();
             this.Cursor = Cursors.Default;
+        }
+
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            // Leaving the step lets the next showing run again.
+            if (!this.Visible)
+            {
+                IsProfileProcessStarted = false;
+            }
+            base.OnVisibleChanged(e);
         }
 
         private void frmProcess_DAFormCancelClicked(ref NavigateArgs e)

@@ -137,9 +137,9 @@ namespace di_Profile_Admin.WhereClauseGrid
             string indicator = gridCell.Row.Cells["Column1"].Text;
             if (string.IsNullOrEmpty(indicator))
             {
-                // With no indicator chosen, the shared unit list is emptied in place. This also
-                // clears the list that any cell formatted earlier still points to.
-                UnitValueList.ValueListItems.Clear();
+                // With no indicator chosen, the cell gets a new empty list, so a list that a cell
+                // formatted earlier still points to keeps its choices.
+                UnitValueList = new ValueList();
             }
             else
             {
@@ -163,7 +163,7 @@ namespace di_Profile_Admin.WhereClauseGrid
             // chosen.
             if (string.IsNullOrEmpty(indicator) || string.IsNullOrEmpty(unit))
             {
-                SubgroupValueList.ValueListItems.Clear();
+                SubgroupValueList = new ValueList();
             }
             else
             {

@@ -93,7 +93,8 @@ namespace di_Profile_Admin.WhereClauseGrid
                 else if (elementInfo.Condition.StartsWith("MRT"))
                 {
                     index = elementInfo.Condition.IndexOf("_");
-                    indicator = elementInfo.Condition.Substring(index + 1);
+                    // A bare "MRT" (written with no argument) has no underscore and no argument.
+                    indicator = index < 0 ? string.Empty : elementInfo.Condition.Substring(index + 1);
                     row["Column1"] = "Most Recent";
                     row["Column2"] = indicator;
                 }

@@ -68,11 +68,13 @@ namespace di_Profile_Admin.WhereClauseGrid
         protected abstract string GetConditionValue(DataRow row);
 
         /// <summary>
-        /// Order matters: Column1 gets the element text first, and ProcessDataRowColumns may then
-        /// overwrite it with the matched value.
+        /// Element gets the element text, which SetConditionColumn reads. Order matters: Column1
+        /// gets the element text first, and ProcessDataRowColumns may then overwrite it with the
+        /// matched value.
         /// </summary>
         internal void ProcessDataRow(WhereClauseElementInfo elementInfo, DataRow row)
         {
+            row["Element"] = RulesHelper.WhereClauseElementsList.GetWhereClauseElementText((int)elementInfo.ElementType);
             row["Column1"] = RulesHelper.WhereClauseElementsList.GetWhereClauseElementText((int)elementInfo.ElementType);
             row["Condition"] = elementInfo.Condition;
             ProcessDataRowColumns(elementInfo, row);

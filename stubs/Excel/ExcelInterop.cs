@@ -75,8 +75,10 @@ namespace Excel
         /// </summary>
         public void Save()
         {
-            using (FileStream stream = new FileStream(FileName, FileMode.Create, FileAccess.Write))
+            // Emptied only once it is open, so a file in use elsewhere is left as it was.
+            using (FileStream stream = new FileStream(FileName, FileMode.OpenOrCreate, FileAccess.Write))
             {
+                stream.SetLength(0);
                 Book.Write(stream);
             }
         }

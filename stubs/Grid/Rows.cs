@@ -6,7 +6,8 @@ using Infragistics.Win;
 namespace Infragistics.Win.UltraWinGrid
 {
     /// <summary>
-    /// A cell. Value is the bound DataRow's field; Text is the value list's display text for it.
+    /// A cell. Value is the bound DataRow's field (a new row not yet in the table holds it too); Text is
+    /// the value list's display text for it.
     /// ValueList, Style, Activation and ButtonAppearance belong to this cell only.
     /// </summary>
     public class UltraGridCell
@@ -49,7 +50,8 @@ namespace Infragistics.Win.UltraWinGrid
             get
             {
                 DataRow dataRow = Row.DataRow;
-                if (dataRow == null || dataRow.RowState == DataRowState.Deleted || dataRow.RowState == DataRowState.Detached)
+                if (dataRow == null || dataRow.RowState == DataRowState.Deleted
+                    || (dataRow.RowState == DataRowState.Detached && !dataRow.HasVersion(DataRowVersion.Proposed)))
                 {
                     return DBNull.Value;
                 }

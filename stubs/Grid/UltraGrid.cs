@@ -12,12 +12,14 @@ namespace Infragistics.Win.UltraWinGrid
     /// <summary>
     /// A grid bound to a DataTable. The DataGridView only shows the cells' texts; a cell is edited by a
     /// combo box or text box laid over it, chosen by the cell's ValueList, Style and Activation as the
-    /// BeforeCellActivate handler left them.
+    /// BeforeCellActivate handler left them. Under UpdateMode.OnUpdate a new row (AddNew, or the
+    /// template row once written) joins the table only when UpdateData is called.
     /// </summary>
     public class UltraGrid : UserControl, ISupportInitialize
     {
         private readonly DataGridView view;
         private readonly List<UltraGridRow> rows;
+        private readonly List<DataRow> pendingRows = new List<DataRow>();
         private readonly ComboBox listEditor;
         private readonly ComboBox textListEditor;
         private readonly TextBox textEditor;
@@ -143,6 +145,7 @@ namespace Infragistics.Win.UltraWinGrid
                 table.RowChanged -= Table_Changed;
             }
             table = newTable;
+            pendingRows.Clear();
             ActiveCell = null;
             ActiveRow = null;
             rows.Clear();
@@ -249,17 +252,23 @@ namespace Infragistics.Win.UltraWinGrid
             rows.Clear();
             if (table != null)
             {
+                List<DataRow> dataRows = new List<DataRow>();
                 foreach (DataRow dataRow in table.Rows)
                 {
                     if (dataRow.RowState != DataRowState.Deleted)
                     {
-                        UltraGridRow row;
-                        if (!known.TryGetValue(dataRow, out row))
-                        {
-                            row = new UltraGridRow(this, dataRow);
-                        }
-                        rows.Add(row);
+                        dataRows.Add(dataRow);
                     }
+                }
+                dataRows.AddRange(pendingRows);
+                foreach (DataRow dataRow in dataRows)
+                {
+                    UltraGridRow row;
+                    if (!known.TryGetValue(dataRow, out row))
+                    {
+                        row = new UltraGridRow(this, dataRow);
+                    }
+                    rows.Add(row);
                 }
             }
             if (table != null && TemplateShown)
@@ -330,7 +339,7 @@ namespace Infragistics.Win.UltraWinGrid
         }
 
         /// <summary>
-        /// Appends an empty row to the bound table; it becomes the active row.
+        /// Appends an empty row; it becomes the active row.
         /// </summary>
         internal UltraGridRow AddNewRow()
         {
@@ -339,10 +348,40 @@ namespace Infragistics.Win.UltraWinGrid
                 return null;
             }
             DataRow dataRow = table.NewRow();
-            table.Rows.Add(dataRow);
+            AddRow(dataRow);
             ActiveRow = rows.Find(r => r.DataRow == dataRow);
             RefreshRows(false);
             return ActiveRow;
+        }
+
+        /// <summary>
+        /// A new row joins the table at once, or under UpdateMode.OnUpdate when UpdateData is called.
+        /// </summary>
+        private void AddRow(DataRow dataRow)
+        {
+            if (UpdateMode == UpdateMode.OnUpdate)
+            {
+                pendingRows.Add(dataRow);
+                RefreshRows(false);
+            }
+            else
+            {
+                table.Rows.Add(dataRow);
+            }
+        }
+
+        /// <summary>
+        /// Commits the open editor and adds the new rows still held to the table.
+        /// </summary>
+        public void UpdateData()
+        {
+            EndEdit(true, false);
+            while (pendingRows.Count > 0)
+            {
+                DataRow dataRow = pendingRows[0];
+                pendingRows.RemoveAt(0);
+                table.Rows.Add(dataRow);
+            }
         }
 
         /// <summary>
@@ -368,7 +407,7 @@ namespace Infragistics.Win.UltraWinGrid
                 DataRow dataRow = table.NewRow();
                 dataRow[cell.Column.Key] = value;
                 row.DataRow = dataRow;
-                table.Rows.Add(dataRow);
+                AddRow(dataRow);
             }
             else
             {

@@ -120,8 +120,9 @@ namespace DevInfo.Lib.DI_LibWizForm
         }
 
         /// <summary>
-        /// Activated is raised only by WizFormsCollection when the step is shown, so closing a
-        /// dialog that the step opened does not raise it again.
+        /// Activated is raised by WizFormsCollection: when the step is shown, and each time the main
+        /// window is activated again while the step is shown (a dialog closed, the user came back
+        /// from another window).
         /// </summary>
         protected override void OnActivated(EventArgs e)
         {
@@ -137,6 +138,11 @@ namespace DevInfo.Lib.DI_LibWizForm
             {
                 this.EnableButton(ButtonTypes.Save);
             }
+            this.RaiseActivated();
+        }
+
+        internal void RaiseActivated()
+        {
             this.IsBeingShown = true;
             try
             {
@@ -265,6 +271,7 @@ namespace DevInfo.Lib.DI_LibWizForm
                 StepList.Items.Add(Titles[name]);
             }
             StepList.SelectedIndexChanged += new EventHandler(StepList_SelectedIndexChanged);
+            mainForm.Activated += new EventHandler(MainForm_Activated);
 
             if (Names.Count > 0)
             {
@@ -308,6 +315,17 @@ namespace DevInfo.Lib.DI_LibWizForm
             if (form == CurrentForm && index >= 0 && index < Names.Count)
             {
                 ShowForm(Names[index]);
+            }
+        }
+
+        /// <summary>
+        /// The main window's activation goes on to the shown step.
+        /// </summary>
+        private static void MainForm_Activated(object sender, EventArgs e)
+        {
+            if (!IsShowing && CurrentForm != null && sender == StepHost.Parent)
+            {
+                CurrentForm.RaiseActivated();
             }
         }
 
