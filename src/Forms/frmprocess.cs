@@ -132,7 +132,7 @@ namespace di_Profile_Admin.Forms
             FormProgress.HideProgressbar();
             FormProgress.Close();
             // After the first run FormProgress is null, so ProcessProfileFiles creates a new
-            // dialog the next time the form is activated.
+            // dialog the next time the step is shown.
             FormProgress = null;
             this.EnableFinishButton = true;
         }
