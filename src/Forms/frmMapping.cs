@@ -520,7 +520,6 @@ namespace di_Profile_Admin.Forms
 
         private void cmbIndicator_SelectedIndexChanged(object sender, EventArgs e)
         {
-            string indGId = string.Empty;
             cmbUnit.Items.Clear();
             cmbSubgroup.Items.Clear();
 
@@ -533,8 +532,7 @@ namespace di_Profile_Admin.Forms
 
             if (!string.IsNullOrEmpty(cmbIndicator.Text))
             {
-                indGId = cmbIndicator.Text;
-                List<string> UnitsByIndicator = Utility.DbDatabase.GetUnitsByIndicator(indGId);
+                List<string> UnitsByIndicator = Utility.DbDatabase.GetUnitsByIndicator(cmbIndicator.Text);
                 foreach (string rw in UnitsByIndicator)
                 {
                     cmbUnit.Items.Add(rw);
@@ -544,7 +542,6 @@ namespace di_Profile_Admin.Forms
 
         private void cmbUnit_SelectedIndexChanged(object sender, EventArgs e)
         {
-            string UnitGId = string.Empty;
             cmbSubgroup.Items.Clear();
 
             if (SelectedDataSheet != null)
@@ -556,7 +553,6 @@ namespace di_Profile_Admin.Forms
 
             if (!string.IsNullOrEmpty(cmbUnit.Text))
             {
-                UnitGId = cmbUnit.Text;
                 List<string> SubgroupByIndicatorandUnit = Utility.DbDatabase.GetSubgroupByIndicatorNUnit(cmbIndicator.Text, cmbUnit.Text);
                 foreach (string rw in SubgroupByIndicatorandUnit)
                 {
@@ -584,7 +580,7 @@ namespace di_Profile_Admin.Forms
 
         private void btnPreview_Click(object sender, EventArgs e)
         {
-            bool flag = true;
+            bool isPreviewFolderFree = true;
 
             string sTempPreviewProfileFolder = DevInfo.Lib.DI_LibBAL.Utility.DICommon.DefaultFolder.DefaultExchangeTempFolder + "\\PreviewProfileFldr";
             frmArea frmPreviewArea = new frmArea();
@@ -608,11 +604,11 @@ namespace di_Profile_Admin.Forms
                     // Failing to delete or create the folder is treated as the folder being in
                     // use, and no preview is shown.
                     LanguageStrings.ShowMessageBox(LanguageStrings.FileInUse, false);
-                    flag = false;
+                    isPreviewFolderFree = false;
                 }
 
                 //Show dialog only if Preview Folder is free
-                if (flag == true)
+                if (isPreviewFolderFree == true)
                 {
                     frmPreviewArea.DIDatabase = dbDatabase;
 
