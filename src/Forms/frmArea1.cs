@@ -174,7 +174,7 @@ namespace di_Profile_Admin.Forms
                    XmlSerializer x = new XmlSerializer(typeof(DIUserPreference));
                    using (TextReader tr = new StreamReader(ofdDeserializeSelection.FileName))
                    {
-                       areaTreeSelectionControl.UserPrefences = (DIUserPreference)(DIUserPreference)x.Deserialize(tr);
+                       areaTreeSelectionControl.UserPrefences = (DIUserPreference)x.Deserialize(tr);
                        tr.Close();
                    }
                 

@@ -515,7 +515,7 @@ namespace di_Profile_Admin.Forms
                     // Without a chosen Element, the row is treated as Source.
                     WhereClauseElementsType whereClauseElementsType = WhereClauseElementsType.Source;
                     if (e.Cell.Row.Cells["Element"] != null && !string.IsNullOrEmpty(e.Cell.Row.Cells["Element"].Text))
-                        whereClauseElementsType = RulesHelper.WhereClauseElementsList.GetWhereClauseElementType(Convert.ToString(e.Cell.Row.Cells["Element"].Text));
+                        whereClauseElementsType = RulesHelper.WhereClauseElementsList.GetWhereClauseElementType(e.Cell.Row.Cells["Element"].Text);
 
                     // For Dynamic and Composite rows, a new Column1 value makes the old
                     // Column2/Column3 values stale, so they are cleared first. For example,
@@ -566,7 +566,7 @@ namespace di_Profile_Admin.Forms
                 WhereClauseElementsType whereClauseElementsType = WhereClauseElementsType.Source;
 
                 if (e.Cell.Row.Cells["Element"] != null && !string.IsNullOrEmpty(e.Cell.Row.Cells["Element"].Text))
-                    whereClauseElementsType = RulesHelper.WhereClauseElementsList.GetWhereClauseElementType(Convert.ToString(e.Cell.Row.Cells["Element"].Text));
+                    whereClauseElementsType = RulesHelper.WhereClauseElementsList.GetWhereClauseElementType(e.Cell.Row.Cells["Element"].Text);
 
                 // The manager is picked from the row's current Element, so changing the Element
                 // changes how the next activated cell is formatted.
@@ -882,19 +882,19 @@ namespace di_Profile_Admin.Forms
             // The where clause is rebuilt from the grid rows on every save.
             SelectedDataCell.Rule.WhereClauseElements.Clear();
 
-            WhereClauseElementInfo oneWhereClauseEleme;
+            WhereClauseElementInfo oneWhereClauseElement;
             foreach (UltraGridRow row in this.WhereClauseGrid.Rows)
             {
                 //Where clause element that is saved to data source and added to data cell rule
                 if (row.Cells[0] != null)
                 {
-                    oneWhereClauseEleme = new WhereClauseElementInfo();
+                    oneWhereClauseElement = new WhereClauseElementInfo();
                     // Cells are read by position, so this depends on Element being column 0 of the
                     // table from GetWhereClauseTable.
-                    oneWhereClauseEleme.ElementType = RulesHelper.WhereClauseElementsList.GetWhereClauseElementType(Convert.ToString(row.Cells[0].Text));
-                    oneWhereClauseEleme.Condition = Convert.ToString(row.Cells[1].Value);
+                    oneWhereClauseElement.ElementType = RulesHelper.WhereClauseElementsList.GetWhereClauseElementType(row.Cells[0].Text);
+                    oneWhereClauseElement.Condition = Convert.ToString(row.Cells[1].Value);
 
-                    SelectedDataCell.Rule.WhereClauseElements.Add(oneWhereClauseEleme);
+                    SelectedDataCell.Rule.WhereClauseElements.Add(oneWhereClauseElement);
                 }
             }
         }

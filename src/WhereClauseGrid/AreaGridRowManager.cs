@@ -66,7 +66,7 @@ namespace di_Profile_Admin.WhereClauseGrid
                 {
                     foreach (DataRow dr1 in Utility.DbDatabase.AreaTable.Rows)
                     {
-                        if (((Convert.ToString(dr1["Area_ID"]) + " - " + Convert.ToString(dr1["Area_Name"])).ToString().ToUpper() == column1.ToUpper()))
+                        if (((Convert.ToString(dr1["Area_ID"]) + " - " + Convert.ToString(dr1["Area_Name"])).ToUpper() == column1.ToUpper()))
                         {
                             column1 = dr1["Area_ID"].ToString();
                             break;

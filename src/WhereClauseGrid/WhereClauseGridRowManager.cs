@@ -149,8 +149,7 @@ namespace di_Profile_Admin.WhereClauseGrid
         /// </summary>
         protected ValueList CreateValueListFrmTable(DataTable table, string valueColumnName, string tagColumnName, bool addBlankValueAlso)
         {
-            ValueList valueListObj = new ValueList();
-            valueListObj = CreateValueListFrmTable(table, valueColumnName, tagColumnName);
+            ValueList valueListObj = CreateValueListFrmTable(table, valueColumnName, tagColumnName);
 
             if (addBlankValueAlso)
             {
