@@ -51,7 +51,7 @@ namespace di_Profile_Admin.WhereClauseGrid
 		/// <param name="row"></param>
         protected override void ProcessDataRowColumns(WhereClauseElementInfo elementInfo, DataRow row)
 		{
-            string indicator = string.Empty;
+            string argument = string.Empty;
             int index = -1;
 
 			row["Column1"] = string.Empty;
@@ -63,8 +63,8 @@ namespace di_Profile_Admin.WhereClauseGrid
 				if (elementInfo.Condition.StartsWith("TR"))
                 {
 					index = elementInfo.Condition.IndexOf("_");
-					indicator = elementInfo.Condition.Substring(index + 1);
-					string[] arrRange = DICommon.SplitString(indicator, "-");
+					argument = elementInfo.Condition.Substring(index + 1);
+					string[] arrRange = DICommon.SplitString(argument, "-");
                     // A range not splitting into exactly two parts leaves the row blank.
                     if (arrRange != null && arrRange.Length == 2)
 					{
@@ -77,26 +77,26 @@ namespace di_Profile_Admin.WhereClauseGrid
 				else if (elementInfo.Condition.StartsWith("TPAE"))
 				{
 					index = elementInfo.Condition.IndexOf("_");
-					indicator = elementInfo.Condition.Substring(index + 1);
+					argument = elementInfo.Condition.Substring(index + 1);
 					row["Column1"] = "All Except";
-					row["Column2"] = indicator;
+					row["Column2"] = argument;
 				}
 				//check if time period hard coded field
                 else if (elementInfo.Condition.StartsWith("TPH"))
 				{
 					index = elementInfo.Condition.IndexOf("_");
-					indicator = elementInfo.Condition.Substring(index + 1);
+					argument = elementInfo.Condition.Substring(index + 1);
 					row["Column1"] = "Hardcoded";
-					row["Column2"] = indicator;
+					row["Column2"] = argument;
 				}
                 //check if most recent time period field
                 else if (elementInfo.Condition.StartsWith("MRT"))
                 {
                     index = elementInfo.Condition.IndexOf("_");
                     // A bare "MRT" (written with no argument) has no underscore and no argument.
-                    indicator = index < 0 ? string.Empty : elementInfo.Condition.Substring(index + 1);
+                    argument = index < 0 ? string.Empty : elementInfo.Condition.Substring(index + 1);
                     row["Column1"] = "Most Recent";
-                    row["Column2"] = indicator;
+                    row["Column2"] = argument;
                 }
 				//check if time period all field
 				else if (elementInfo.Condition == "TPA")
@@ -144,7 +144,7 @@ namespace di_Profile_Admin.WhereClauseGrid
 			string column3 = string.Empty;
 			
 			column1 = Convert.ToString(row["Column1"]);
-			      column2 = Convert.ToString(row["Column2"]);
+			column2 = Convert.ToString(row["Column2"]);
 			column3 = Convert.ToString(row["Column3"]);
 
 			switch (column1)
