@@ -26,10 +26,6 @@ namespace di_Profile_Admin
            // Single instance check
            if (Process.GetProcessesByName(Process.GetCurrentProcess().ProcessName).Length > 1)
            {
-               // This array is never used. The duplicate check above has already decided the
-               // outcome.
-               Process[] AllProcesses = Process.GetProcessesByName(Process.GetCurrentProcess().ProcessName);
-
                // A second instance quits before any form or Excel object is created, so it never
                // touches the first instance's temp folder or workbook.
                Application.ExitThread();

@@ -87,8 +87,8 @@ namespace di_Profile_Admin.Common
             #endregion
 
             DataTable ruleTable = new DataTable();
-            // cR is the 1-based Excel row being written.
-            int cR = 1;//currentrow
+            // The 1-based Excel row being written.
+            int currentRow = 1;
 
             try
             {
@@ -136,17 +136,17 @@ namespace di_Profile_Admin.Common
                                 // rows 2 to 4.
                                 if (r == 0 && c == 0)
                                 {
-                                    xlWorkSheet.Cells[cR, 1] = "StartOfMapping";
-                                    cR = cR + 1;
+                                    xlWorkSheet.Cells[currentRow, 1] = "StartOfMapping";
+                                    currentRow = currentRow + 1;
                                 }
 
                                 #endregion
 
                                 // Null cells are written as empty strings, because
                                 // Convert.ToString turns DBNull into "".
-                                xlWorkSheet.Cells[(cR), (c + 1)] = System.Convert.ToString(ruleTable.Rows[r][ruleTable.Columns[c]]);
+                                xlWorkSheet.Cells[(currentRow), (c + 1)] = System.Convert.ToString(ruleTable.Rows[r][ruleTable.Columns[c]]);
                             }
-                            cR = cR + 1;
+                            currentRow = currentRow + 1;
                         }
 
                     } //if ((RulesWorksheetExists(xlWorkBook) == true))

@@ -196,9 +196,7 @@ namespace di_Profile_Admin.Common
         internal static IWorksheet GetLayoutSheet(IWorkbook activeWorkbook)
         {
             IWorksheet layoutSheet = null;
-            // layoutIndex is never used. A missing "Layout" sheet, or any lookup error, returns
-            // null.
-            int layoutIndex = -1;
+            // A missing "Layout" sheet, or any lookup error, returns null.
 
             try
             {
